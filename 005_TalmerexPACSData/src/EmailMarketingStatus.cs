@@ -1,0 +1,12 @@
+namespace Talmerex.PACS.Data
+{
+    /// <summary>
+    /// 0 is InActive, so a default value means inactive.
+    /// </summary>
+    public enum EmailMarketingStatus
+    {
+        InActive = 0,
+        Active = 1,
+        Deleted = 2,
+    }
+}
