@@ -4,7 +4,6 @@ namespace Talmerex.PACS.Data
     using System.Collections.Generic;
     using System.Data.Entity;
     using System.Linq;
-    using PACS.Data.Extensions;
     using Talmerex.PACS.Data.Models;
     using System.Web;
 

@@ -8,5 +8,6 @@ namespace Talmerex.PACS.Data
         InActive = 0,
         Active = 1,
         Deleted = 2,
+        Cancel = 3,
     }
 }

@@ -2,7 +2,6 @@ namespace Talmerex.PACS.Data
 {
     using System.Data.Entity;
     using System.Linq;
-    using PACS.Data.Extensions;
     using Talmerex.PACS.Data.Models;
 
     public static class EmailSentHistoryStatusExtension

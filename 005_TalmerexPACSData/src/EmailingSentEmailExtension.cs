@@ -3,7 +3,6 @@ namespace Talmerex.PACS.Data
     using System;
     using System.Data.Entity;
     using System.Linq;
-    using PACS.Data.Extensions;
 
     public static class EmailingSentEmailExtension
     {

@@ -51,7 +51,7 @@ namespace Talmerex.PACS.Data
             // Returns at most five pending requests that have no key yet, oldest request first.
             // The sequence is deferred, so each enumeration queries again.
             return keyLicenceInfoes
-                .Where(keyLicenseInfo => keyLicenseInfo.StatusEnum == (int)Models.Enumerations.PACSStatus.Pending && string.IsNullOrEmpty(keyLicenseInfo.LicenseKey))
+                .Where(keyLicenseInfo => keyLicenseInfo.StatusEnum == (int)Models.KeyLicenseStatus.Pending && string.IsNullOrEmpty(keyLicenseInfo.LicenseKey))
                 .OrderBy(keyLicenseInfo => keyLicenseInfo.RequestDate)
                 .Take(5);
         }
@@ -107,8 +107,8 @@ namespace Talmerex.PACS.Data
             // total is appended later.
             var currentYearInfo = $"{DateTime.Now.AddMonths(-12).Month}/{DateTime.Now.AddMonths(-12).Year}-{DateTime.Now.Month}/{DateTime.Now.Year}";
 
-            int pacsLicenseType = (int)Models.Enumerations.PACSLicenseType.Internal;
-            int keyLicenseStatus = (int)Models.Enumerations.PACSStatus.Installed;
+            int pacsLicenseType = (int)Models.PACSLicenseType.Internal;
+            int keyLicenseStatus = (int)Models.KeyLicenseStatus.Installed;
 
             // Counts only non-deleted, active, non-internal requests with status Installed from
             // the last 12 months. The query is deferred and runs at the ToList below.
@@ -222,16 +222,16 @@ namespace Talmerex.PACS.Data
             // pass the <= endDate filter. A midnight end value becomes 23:59 that day.
             endDate = endDate.AddDays(1).AddMinutes(-1);
             var graphDataPoints = new List<IGraphDataPoint>();
-            int installed = (int)Models.Enumerations.PACSStatus.Installed,
-                pending = (int)Models.Enumerations.PACSStatus.Pending,
-                approved = (int)Models.Enumerations.PACSStatus.Approved,
-                downloaded = (int)Models.Enumerations.PACSStatus.Downloaded,
-                revoked = (int)Models.Enumerations.PACSStatus.Revoked,
-                rejected = (int)Models.Enumerations.PACSStatus.Rejected;
+            int installed = (int)Models.KeyLicenseStatus.Installed,
+                pending = (int)Models.KeyLicenseStatus.Pending,
+                approved = (int)Models.KeyLicenseStatus.Approved,
+                downloaded = (int)Models.KeyLicenseStatus.Downloaded,
+                revoked = (int)Models.KeyLicenseStatus.Revoked,
+                rejected = (int)Models.KeyLicenseStatus.Rejected;
             // Only these six statuses are charted. Rows in any other status are left out of every
             // count.
             var statuses = new List<int>() { installed, pending, approved, downloaded, revoked, rejected };
-            int internalLicenseType = (int)Models.Enumerations.PACSLicenseType.Internal;
+            int internalLicenseType = (int)Models.PACSLicenseType.Internal;
 
             var keyLicenseInfoList = keyLicenseInfoes.Where(
                 license => license.RequestDate >= startDate &&

@@ -149,7 +149,12 @@ namespace Talmerex.PACS.Data
             Key_request = 3,
             Survey = 4,
             Consulting_request = 5,
-            Demo_request = 6
+            Demo_request = 6,
+            LeadCaptif = 7,
+            LeadCaptifReturner = 8,
+            ChatOuConseil = 9,
+            Demo = 10,
+            All = 11
         }
     }
 }

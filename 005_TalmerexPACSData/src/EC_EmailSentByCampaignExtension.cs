@@ -1,10 +1,10 @@
-using Talmerex.DORVITIX.Data.Models;
+using Talmerex.PACS.Data.Models;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 
-namespace Talmerex.DORVITIX.Data
+namespace Talmerex.PACS.Data
 {
     /// <summary>
     /// Email sent by campaign extension methods class.
@@ -154,7 +154,7 @@ namespace Talmerex.DORVITIX.Data
             .GroupBy(x =>
                     new
                     {
-                        Date = DbFunctions.CreateDateTime(x.CreationDate.Year, x.CreationDate.Month, 1, 0, 0, 0, 0).Value,
+                        Date = DbFunctions.CreateDateTime(x.CreationDate.Year, x.CreationDate.Month, 1, 0, 0, 0).Value,
                         ProfitCentre = x.EC_EmailMarketing.ProfitCentre.DisplayName
                     });
 
@@ -315,7 +315,7 @@ namespace Talmerex.DORVITIX.Data
             // Same month key as the monthly profit centre chart: the year and month of creation,
             // on day 1 at midnight.
             var query = supervision.Where(tmp => (tmp.CreationDate > startDate && tmp.CreationDate < endDate))
-                     .GroupBy(x => DbFunctions.CreateDateTime(x.CreationDate.Year, x.CreationDate.Month, 1, 0, 0, 0, 0).Value);
+                     .GroupBy(x => DbFunctions.CreateDateTime(x.CreationDate.Year, x.CreationDate.Month, 1, 0, 0, 0).Value);
 
             var emailSentGrouped =
             query.Select(s =>
