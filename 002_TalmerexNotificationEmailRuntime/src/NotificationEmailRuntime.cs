@@ -19,7 +19,7 @@ public class NotificationEmailRuntime
     #region private methods
     private Uri BaseAddress
     {
-        get => new Uri("https://notifications.example");
+        get => new Uri(Environment.GetEnvironmentVariable("NOTIFICATION_EMAIL_API_URL") ?? "https://notifications.example");
     }
     private HttpClient GetHttpClient(LicenseHeaderInfo licenseInfo, TimeSpan? timeout = null)
     {

@@ -18,7 +18,7 @@ namespace Talmerex.Notification.Email.Common.Helper
         {
             using var client = new HttpClient();
 
-            client.BaseAddress = new Uri("https://license-server.example/");
+            client.BaseAddress = new Uri(Environment.GetEnvironmentVariable("PACS_LICENSE_API_URL") ?? "https://license-server.example/");
 
             // Adding header for license details API call to work
             client.DefaultRequestHeaders.Add("LicenseKey", licenseInfo.LicenseKey);

@@ -49,7 +49,7 @@ namespace Talmerex.VisualExpert.VENotificationService
         public VENotificationWorker(ILogger<VENotificationWorker> logger)
         {
             _logger = logger;
-            _eventLog = new EventLog();
+            _eventLog = OperatingSystem.IsWindows() ? new EventLog() : null;
 
             try
             {
