@@ -509,7 +509,7 @@ namespace Talmerex.PACS.Data
             return SortLeads(leads, skip, take, sortBy, orderBy);
         }
         /// <summary>
-        /// An unlisted sortBy leaves the query unordered. Entity Framework rejects Skip on an
+        /// An unlisted sortBy (None) orders by Id, since Entity Framework rejects Skip on an
         /// unordered query when it runs.
         /// </summary>
         public static IQueryable<Lead> SortLeads(IQueryable<Lead> leads, int skip,
@@ -590,6 +590,9 @@ namespace Talmerex.PACS.Data
                         
                         break;
                     }
+                default:
+                    leads = leads.OrderBy(x => x.Id);
+                    break;
             }
 
 
