@@ -109,6 +109,7 @@ namespace Talmerex.PACS.Data
 
             int pacsLicenseType = (int)Models.PACSLicenseType.Internal;
             int keyLicenseStatus = (int)Models.KeyLicenseStatus.Installed;
+            var yearAgo = DateTime.Now.AddMonths(-12);
 
             // Counts only non-deleted, active, non-internal requests with status Installed from
             // the last 12 months. The query is deferred and runs at the ToList below.
@@ -118,7 +119,7 @@ namespace Talmerex.PACS.Data
                     keyLicenseInfo.IsActive &&
                     keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
                     keyLicenseInfo.StatusEnum == keyLicenseStatus &&
-                    keyLicenseInfo.RequestDate > DateTime.Now.AddMonths(-12))
+                    keyLicenseInfo.RequestDate > yearAgo)
                 .OrderByDescending(keyLicenseInfo => keyLicenseInfo.RequestDate)
                 .GroupBy(i => i.RequestDate.Year + " / " + i.RequestDate.Month)
                 .Select(s => new
