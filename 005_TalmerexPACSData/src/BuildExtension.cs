@@ -46,8 +46,8 @@ namespace Talmerex.PACS.Data
 
 
         /// <summary>
-        /// None and unknown values leave the query unordered, so page contents may differ between
-        /// calls. Any order other than Ascending sorts descending.
+        /// None and unknown values sort by Id whatever the order, since Skip needs a sorted input.
+        /// Any other order than Ascending sorts descending.
         /// </summary>
         private static IQueryable<Build> SortBuild(IQueryable<Build> build, int skip, int take,
                                             BuildSortBy sortBy, PACSSortOrderType orderBy)
@@ -61,18 +61,18 @@ namespace Talmerex.PACS.Data
                     break;
                 case BuildSortBy.SoftwareName:
                     build = (orderBy == PACSSortOrderType.Ascending)
-                        ? build.OrderBy(x => x.SoftwareName)
-                        : build.OrderByDescending(x => x.SoftwareName);
+                        ? build.OrderBy(x => x.Software.Name)
+                        : build.OrderByDescending(x => x.Software.Name);
                     break;
                 case BuildSortBy.SoftwareQuickName:
                     build = (orderBy == PACSSortOrderType.Ascending)
-                        ? build.OrderBy(x => x.SoftwareQuickName)
-                        : build.OrderByDescending(x => x.SoftwareQuickName);
+                        ? build.OrderBy(x => x.Software.QuickName)
+                        : build.OrderByDescending(x => x.Software.QuickName);
                     break;
                 case BuildSortBy.ProductVersionDisplayName:
                     build = (orderBy == PACSSortOrderType.Ascending)
-                        ? build.OrderBy(x => x.ProductVersionDisplayName)
-                        : build.OrderByDescending(x => x.ProductVersionDisplayName);
+                        ? build.OrderBy(x => x.ProductVersion.PublicName)
+                        : build.OrderByDescending(x => x.ProductVersion.PublicName);
                     break;
                 case BuildSortBy.ReleaseDate:
                     build = (orderBy == PACSSortOrderType.Ascending)
@@ -80,8 +80,8 @@ namespace Talmerex.PACS.Data
                         : build.OrderByDescending(x => x.ReleaseDate);
                     break;
                 case BuildSortBy.None:
-                    break;
                 default:
+                    build = build.OrderBy(x => x.Id);
                     break;
             }
 
