@@ -53,6 +53,8 @@ namespace Talmerex.PACS.Data
         {
             switch (sortBy)
             {
+                // None shares the Name branch, so paging always follows an ordering.
+                case StandardOfferDetailSortBy.None:
                 case StandardOfferDetailSortBy.Name:
                     if (orderBy == PACSSortOrderType.Asc)
                     {

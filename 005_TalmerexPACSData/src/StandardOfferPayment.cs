@@ -55,8 +55,8 @@ namespace Talmerex.PACS.Data
         public string OrderType { get; set; }
 
         /// <summary>
-        /// Returns null when DataJson is null or the JSON literal null. Malformed JSON throws a
-        /// Newtonsoft JsonException.
+        /// Returns null when DataJson is the JSON literal null; a null DataJson throws
+        /// ArgumentNullException and malformed JSON a Newtonsoft JsonException.
         /// </summary>
         public ShopStandardOfferPayment GetPaymentInfo()
         {
