@@ -46,9 +46,9 @@ namespace Talmerex.PACS.Data
 
 		public static List<Track_EventLog> GetAllTrackEventLog(this DbSet<Track_EventLog> trackEventLogs, int skip, int take, TrackEventLogSortBy sortBy, PACSSortOrderType orderType, out int totalRecords)
 		{
-			// No base order here, so sorting by None leaves the query unordered and Skip throws at
-			// execution.
-			var query = trackEventLogs.Select(tel => tel);
+			// Ordered by TrackEventId as the per-client listing is, so sorting by None still pages an
+			// ordered query.
+			IQueryable<Track_EventLog> query = trackEventLogs.OrderBy(tel => tel.TrackEventId);
 			totalRecords = query.Count();
 
 			query = SortTrackEventLogClient(query, skip, take, sortBy, orderType);
@@ -62,8 +62,7 @@ namespace Talmerex.PACS.Data
 		}
 
 		/// <summary>
-		/// Title has no column mapping shown in this class, so sorting on it relies on the Entity
-		/// Framework model mapping it.
+		/// Title is not mapped on the log, so sorting on it goes through the log's event title.
 		/// </summary>
 		private static IQueryable<Track_EventLog> SortTrackEventLogClient(IQueryable<Track_EventLog> trackEventLogs, int skip, int take, TrackEventLogSortBy sortBy, PACSSortOrderType orderBy)
 		{
@@ -76,7 +75,7 @@ namespace Talmerex.PACS.Data
 					trackEventLogs = (orderBy == PACSSortOrderType.ASC) ? trackEventLogs.OrderBy(x => x.CreateDate) : trackEventLogs.OrderByDescending(x => x.CreateDate);
 					break;
 				case TrackEventLogSortBy.Title:
-					trackEventLogs = (orderBy == PACSSortOrderType.ASC) ? trackEventLogs.OrderBy(x => x.Title) : trackEventLogs.OrderByDescending(x => x.Title);
+					trackEventLogs = (orderBy == PACSSortOrderType.ASC) ? trackEventLogs.OrderBy(x => x.Track_Event.Title) : trackEventLogs.OrderByDescending(x => x.Track_Event.Title);
 					break;
 				// None and unknown values leave the incoming order untouched.
 				case TrackEventLogSortBy.None:
