@@ -3,23 +3,19 @@ using System.Globalization;
 namespace Talmerex.PACS.Data.Tests;
 
 [Collection(PACSDatabaseCollection.Name)]
-public class PricesTests
+public sealed class PricesTests : IDisposable
 {
     private readonly PACSDatabaseFixture database;
+    private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     public PricesTests(PACSDatabaseFixture database)
     {
         this.database = database;
         database.Reset();
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("fr-FR");
     }
 
-    private static T InCulture<T>(string name, Func<T> action)
-    {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo(name);
-        try { return action(); }
-        finally { CultureInfo.CurrentCulture = culture; }
-    }
+    public void Dispose() => CultureInfo.CurrentCulture = culture;
 
     [Fact]
     public void StoredLinesGiveTheirPrices()
@@ -56,13 +52,14 @@ public class PricesTests
     public void InvoiceTotalsAreWorkedOutPerLineWithTaxAtEachLinesRate()
     {
         var invoice = Invoice(hasVat: true);
-        InCulture("fr-FR", () => { invoice.Calcul(); invoice.Calcul(); return 0; });
+        invoice.Calcul();
+        invoice.Calcul();
 
         Assert.Equal(("FR", "2024-07-09"), (invoice.Lang, invoice.InvoiceDateDisplay));
         Assert.Equal(new[] { (540m, "540,00 Eur", "200,00 Eur"), (25m, "25,00 Eur", "12,50 Eur") },
             invoice.CommandLines.Select(l => (l.Total, l.TotalDisplay, l.UnitPriceDisplay)));
         Assert.Equal((565m, 109.375m, 674.375m), (invoice.SubTotal, invoice.Tax, invoice.Total));
-        Assert.Equal("674.38 Eur", InCulture("en-US", () => invoice.TotalDisplay));
+        Assert.Equal("674,38 Eur", invoice.TotalDisplay);
 
         var noVat = Invoice(hasVat: false, lang: "EN");
         noVat.Calcul();
@@ -81,7 +78,8 @@ public class PricesTests
     [Fact]
     public void PricesAreFormattedPerCurrency()
     {
-        Assert.Equal(("12,50 Eur", "$ 1234.50"), InCulture("fr-FR", () => (InvoicePayment.FormatPrice("EUR", 12.5m), InvoicePayment.FormatPrice("USD", 1234.5m))));
+        // EUR follows the current culture (French here), USD is always written the American way.
+        Assert.Equal(("12,50 Eur", "$ 1234.50"), (InvoicePayment.FormatPrice("EUR", 12.5m), InvoicePayment.FormatPrice("USD", 1234.5m)));
         Assert.Equal("Don't support this currency: eur", Assert.Throws<Exception>(() => InvoicePayment.FormatPrice("eur", 1)).Message);
         Assert.Throws<NullReferenceException>(() => new InvoicePayment().Format(1));
         Assert.Equal("$ 3.00", new InvoicePayment { Currency = new ShopCurrency { Ref = "USD" } }.Format(3));

@@ -54,14 +54,15 @@ public class UsageTrackingTests
             family.Track_Event.Add(new Track_Event { TrackingEventId = 4, Title = "Installed", Description = "Setup finished" });
             family.Track_Event.Add(new Track_Event { TrackingEventId = 5, Title = "Used" });
             var version = new ProductVersion { PublicName = "Guard 2024", ProductFamily = family };
+            var lead = new Lead { CompanyName = "Lead Co", Email = "lead@example.org" };
             db.Track_Client.Add(new Track_Client
             {
                 Id = ClientA, ProductVersion = version, EventStatus = 4, ClientType = ClientTypeEnum.Trial, UsingDuration = 3600, UsingFrequency = 12,
                 InstallDate = Day(1), LastActivities = Day(5), LastUpdate = Day(6), IPAddress = "10.0.0.1",
                 KeyLicenceInfo = new KeyLicenceInfo { CompanyName = "Acme", EmailAddress = "it@acme.example", Status = KeyLicenseStatus.Installed },
-                Lead = new Lead { CompanyName = "Lead Co", Email = "lead@example.org" },
+                Lead = lead,
             });
-            db.Track_Client.Add(new Track_Client { Id = ClientB, ProductVersion = version, EventStatus = 1, LastUpdate = Day(2), Lead = new Lead { CompanyName = "Lead Co", Email = "lead@example.org" } });
+            db.Track_Client.Add(new Track_Client { Id = ClientB, ProductVersion = version, EventStatus = 1, LastUpdate = Day(2), Lead = lead });
             db.SaveChanges();
         }
 
@@ -79,6 +80,8 @@ public class UsageTrackingTests
             var fromLead = new TrackClientModel(db.Track_Client.Find(ClientB));
             Assert.Equal(("Lead Co", "lead@example.org", "", null, null, ""), (fromLead.CompanyName, fromLead.EmailAddress, fromLead.KeyStatus, fromLead.Title, fromLead.Description, fromLead.IPAddress));
 
+            var events = db.Track_Event.GetAll(1, 1, TrackEventSortBy.None, PACSSortOrderType.ASC, out var eventCount);
+            Assert.Equal((2, "Used", "Used", null), (eventCount, events.Single().Title, db.Track_Event.GetById(2).Title, db.Track_Event.GetById(3)));
             var sorted = db.Track_Client.SortTrackClient(db.Track_Client.Where(c => c.Id != ClientB), 0, 5, TrackClientSortBy.LastUpdate, PACSSortOrderType.ASC);
             Assert.Equal(ClientA, sorted.Single().Id);
         }
@@ -142,18 +145,6 @@ public class UsageTrackingTests
         string Order(PACSSortOrderType order) => Tags(db.Track_Event.GetAll(0, 3, sortBy, order, out _), e => e.Category);
         Assert.Equal(ascending, Order(PACSSortOrderType.ASC));
         Assert.Equal(Reversed(ascending), Order(PACSSortOrderType.Descending));
-    }
-
-    [Fact]
-    public void EventsAreFoundByIdAndPaged()
-    {
-        SeedEvents();
-
-        using var db = database.Open();
-        Assert.Equal(("B", "F3"), (db.Track_Event.GetById(2).Category, db.Track_Event.GetById(2).ProductFamily.DisplayName));
-        Assert.Null(db.Track_Event.GetById(4));
-        var page = db.Track_Event.GetAll(1, 1, TrackEventSortBy.Id, PACSSortOrderType.ASC, out var total);
-        Assert.Equal((3, "B"), (total, Assert.Single(page).Category));
     }
 
     /// <summary>Logs A, B, C of client A and D of client B, on events whose titles and ids order differently.</summary>

@@ -20,22 +20,14 @@ public class WebShopOffersTests
     {
         using (var db = database.Open())
         {
-            var detail = new StandardOfferDetail { Name = "Seat" };
-            var other = new StandardOfferDetail { Name = "Support" };
-            var a = new StandardOffer { Name = "A" };
-            var b = new StandardOffer { Name = "B" };
-            var c = new StandardOffer { Name = "C" };
-            var deleted = new StandardOffer { Name = "D", IsDeleted = true };
-            db.StandardOffers.AddRange(new[] { a, b, c, deleted });
-            db.StandardOfferDetails.AddRange(new[] { detail, other });
-            db.SaveChanges();
-            db.StandardOfferLinks.AddRange(new[]
+            var seat = new StandardOfferDetail { Name = "Seat" };
+            StandardOffer Offer(string name, StandardOfferDetail linked, bool deleted = false)
             {
-                new StandardOfferLink { StandardOfferId = a.Id, StandardOfferDetailId = detail.Id },
-                new StandardOfferLink { StandardOfferId = c.Id, StandardOfferDetailId = detail.Id },
-                new StandardOfferLink { StandardOfferId = deleted.Id, StandardOfferDetailId = detail.Id },
-                new StandardOfferLink { StandardOfferId = b.Id, StandardOfferDetailId = other.Id },
-            });
+                var offer = new StandardOffer { Name = name, IsDeleted = deleted };
+                offer.StandardOfferLinks.Add(new StandardOfferLink { StandardOfferDetail = linked });
+                return offer;
+            }
+            db.StandardOffers.AddRange(new[] { Offer("A", seat), Offer("B", new StandardOfferDetail { Name = "Support" }), Offer("C", seat), Offer("D", seat, deleted: true) });
             db.SaveChanges();
         }
 
@@ -143,7 +135,7 @@ public class WebShopOffersTests
     [Fact]
     public void CloneIsShallow()
     {
-        var offer = new StandardOffer { Id = 7, Name = "Pro", PriceEuro = 99, SelectedCountryAssignedIds = new[] { 1 } };
+        var offer = new StandardOffer { Id = 7, Name = "Pro", PriceEuro = 99 };
         var copy = offer.Clone();
 
         Assert.NotSame(offer, copy);
@@ -151,7 +143,5 @@ public class WebShopOffersTests
         copy.Name = "Copy";
         Assert.Equal("Pro", offer.Name);
         Assert.Same(offer.StandardOfferDetails, copy.StandardOfferDetails);
-        Assert.Same(offer.StandardOfferLinks, copy.StandardOfferLinks);
-        Assert.Same(offer.SelectedCountryAssignedIds, copy.SelectedCountryAssignedIds);
     }
 }

@@ -5,15 +5,20 @@ using Talmerex.PACS.Data.Models;
 namespace Talmerex.PACS.Data.Tests;
 
 [Collection(PACSDatabaseCollection.Name)]
-public class WebShopPaymentsTests
+public sealed class WebShopPaymentsTests : IDisposable
 {
     private readonly PACSDatabaseFixture database;
+    private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
     public WebShopPaymentsTests(PACSDatabaseFixture database)
     {
         this.database = database;
         database.Reset();
+        // Totals are text that Convert.ToDouble reads in the current culture.
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
     }
+
+    public void Dispose() => CultureInfo.CurrentCulture = culture;
 
     private static DateTime Day(int month, int day, int hour = 0) => new DateTime(2024, month, day, hour, 0, 0);
 
@@ -30,14 +35,6 @@ public class WebShopPaymentsTests
     private static (DateTime X, double? Y, string Series)[] Points(List<IGraphDataPoint> points) =>
         points.Cast<GraphDataPoint<DateTime, double?>>().Select(p => (p.X, p.Y, p.Series)).ToArray();
 
-    private static T Invariant<T>(Func<T> chart)
-    {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        try { return chart(); }
-        finally { CultureInfo.CurrentCulture = culture; }
-    }
-
     [Fact]
     public void CompletedSalesAreSummedPerMonthAndRoundedUp()
     {
@@ -48,10 +45,10 @@ public class WebShopPaymentsTests
 
         using var db = database.Open();
         // Both bounds are exclusive; the cursor keeps the start day, which an empty month's point carries.
-        var standard = Invariant(() => db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 5), Day(3, 20), true));
+        var standard = db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 5), Day(3, 20), true);
         Assert.Equal(new[] { (Day(1, 1), (double?)151, "Completed"), (Day(2, 5), 0, "Completed"), (Day(3, 1), 8, "Completed") }, Points(standard));
 
-        var others = Invariant(() => db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 5), Day(3, 20), false));
+        var others = db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 5), Day(3, 20), false);
         Assert.Equal(new double?[] { 0, 26, 0 }, Points(others).Select(p => p.Y));
     }
 
@@ -62,7 +59,7 @@ public class WebShopPaymentsTests
             Sale("standard", "pending", Day(1, 13), "100"), Sale("standard", "Success", Day(1, 14), "40"), Sale("order", "PENDING", Day(1, 15), "7"));
 
         using var db = database.Open();
-        var points = Points(Invariant(() => db.StandardOfferPayments.GetNonCompletedStatusChartDataForStandard(Day(1, 1), Day(3, 1))));
+        var points = Points(db.StandardOfferPayments.GetNonCompletedStatusChartDataForStandard(Day(1, 1), Day(3, 1)));
 
         var statuses = new[] { "BAG", "OFFERDETAIL", "CHECKOUT", "REVIEW", "PENDING", "PAYMENT_FAILED", "FAILED" };
         // Statuses match case-sensitively; a month with no row gives null rather than 0.
