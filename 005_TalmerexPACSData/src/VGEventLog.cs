@@ -92,7 +92,7 @@ namespace Talmerex.PACS.Data
             // out.
             var vgCustomEvents = VGSecurityManager.Runtime.EventLogs.GetAllCustomEventIds();
 
-            var customId = vgCustomEvents.Select(x => x.EventId).ToList();
+            var customId = vgCustomEvents.Select(x => x.EventId).ToArray();
             // customId and productIdenties are translated into SQL IN and OR clauses; an empty
             // productIdenties array matches no row.
             var _eventLogs = eventLogs.Where(eventLog => eventLog.ApplicationId.Equals(currentAppId) && customId.Contains(eventLog.EventId) &&
