@@ -36,7 +36,8 @@ namespace Talmerex.PACS.Data
         }
 
         /// <summary>
-        /// Orders only when sortBy is ExecutionDate. Paging is applied in every case.
+        /// Orders by ExecutionDate when asked, otherwise by Id, since paging needs an ordering on
+        /// every provider. Paging is applied in every case.
         /// </summary>
         private static IQueryable<ELTF_EmailSentByWorkflow> SortEmailSentByWorkflow(IQueryable<ELTF_EmailSentByWorkflow> sentByWorkflow, int skip, int take, EmailSentByWorkflowSortBy sortBy, PACSSortOrderType orderBy)
         {
@@ -48,6 +49,8 @@ namespace Talmerex.PACS.Data
                     sentByWorkflow = sentByWorkflow.OrderByDescending(x => x.ExecutionDate);
 
             }
+            else
+                sentByWorkflow = sentByWorkflow.OrderBy(x => x.Id);
 
             sentByWorkflow = sentByWorkflow.Skip(skip).Take(take);
 

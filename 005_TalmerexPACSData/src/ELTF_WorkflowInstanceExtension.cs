@@ -23,8 +23,8 @@ namespace Talmerex.PACS.Data
         }
 
         /// <summary>
-        /// Only NextActionDate applies an ordering. The Email option and any other value leave the
-        /// order as it was before paging.
+        /// NextActionDate orders by the next action date, Email by the instance's e-mail address;
+        /// paging needs an ordering on every provider.
         /// </summary>
         private static IQueryable<ELTF_WorkflowInstance> Sort(IQueryable<ELTF_WorkflowInstance> workflowInstances, int skip, int take, WorkflowInstanceSortBy sortBy, PACSSortOrderType orderBy)
         {
@@ -38,7 +38,10 @@ namespace Talmerex.PACS.Data
                     break;
 
                 case WorkflowInstanceSortBy.Email:
-
+                    if (orderBy == PACSSortOrderType.Ascending)
+                        workflowInstances = workflowInstances.OrderBy(x => x.EC_Email.Email);
+                    else
+                        workflowInstances = workflowInstances.OrderByDescending(x => x.EC_Email.Email);
                     break;
             }
 
