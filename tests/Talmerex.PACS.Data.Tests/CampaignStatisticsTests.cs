@@ -25,8 +25,11 @@ public class CampaignStatisticsTests
     private void Seed(params EC_EmailSentByCampaign[] rows)
     {
         using var db = database.Open();
-        db.ProfitCentres.AddRange([new ProfitCentre { Id = 1, DisplayName = "Alpha" }, new ProfitCentre { Id = 2, DisplayName = "Beta" }]);
-        db.EC_EmailMarketing.AddRange([new EC_EmailMarketing { Id = "A", TargetProfitCentreId = 1 }, new EC_EmailMarketing { Id = "B", TargetProfitCentreId = 2 }]);
+        db.EC_EmailMarketing.AddRange(
+        [
+            new EC_EmailMarketing { Id = "A", ProfitCentre = new ProfitCentre { DisplayName = "Alpha" } },
+            new EC_EmailMarketing { Id = "B", ProfitCentre = new ProfitCentre { DisplayName = "Beta" } },
+        ]);
         db.EC_EmailSentByCampaign.AddRange(rows);
         db.SaveChanges();
     }
