@@ -66,10 +66,10 @@ namespace Talmerex.PACS.Data
                 case EmailingSortBy.EmailingType:
                     if (orderBy == PACSSortOrderType.Asc)
                         emailing = emailing.OrderBy(x =>
-                            x.EmailingTypeValue);
+                            x.EmailingTypeEnum);
                     else
                         emailing = emailing.OrderByDescending(x =>
-                            x.EmailingTypeValue);
+                            x.EmailingTypeEnum);
                     break;
                 case EmailingSortBy.SentEmailsCount:
                     if (orderBy == PACSSortOrderType.Asc)
@@ -98,10 +98,10 @@ namespace Talmerex.PACS.Data
                 case EmailingSortBy.Status:
                     if (orderBy == PACSSortOrderType.Asc)
                         emailing = emailing.OrderBy(x =>
-                            x.StatusValue);
+                            x.StatusEnum);
                     else
                         emailing = emailing.OrderByDescending(x =>
-                            x.StatusValue);
+                            x.StatusEnum);
                     break;
                 case EmailingSortBy.ProfitCentreName:
                     if (orderBy == PACSSortOrderType.Asc)
