@@ -65,9 +65,9 @@ namespace Talmerex.PACS.Data
 
         public static List<Smtp> GetByType(this DbSet<Smtp> smtps, SMTPType smtpType)
         {
-            // HasFlag returns true when every bit of smtpType is also set on the server, so
-            // servers with combined types match too.
-            return smtps.Where(smtp => smtp.SMTPType.HasFlag(smtpType)).ToList();
+            // True when every bit of smtpType is also set on the server (as HasFlag, on the mapped
+            // column), so servers with combined types match too.
+            return smtps.Where(smtp => (smtp.SMTPTypeEnum & (int)smtpType) == (int)smtpType).ToList();
         }
     }
 }
