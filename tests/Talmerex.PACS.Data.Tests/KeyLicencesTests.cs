@@ -1,8 +1,9 @@
-using System.Globalization;
 using System.Xml.Linq;
 using Talmerex.PACS.Data.Extension;
 using Talmerex.PACS.Data.Models;
 using Talmerex.PACS.Runtime.Model;
+
+using static Talmerex.PACS.Data.Tests.ChartValues;
 
 namespace Talmerex.PACS.Data.Tests;
 
@@ -17,13 +18,8 @@ public class KeyLicencesTests
         database.Reset();
     }
 
-    private static DateTime At(string date) => DateTime.Parse(date, CultureInfo.InvariantCulture);
-
     private static KeyLicenceInfo Key(string requested, KeyLicenseStatus status, PACSLicenseType? type = PACSLicenseType.Production, bool deleted = false) =>
         new KeyLicenceInfo { RequestDate = At(requested), Status = status, PACSLicenseTypeEnum = (int?)type, IsDeleted = deleted };
-
-    private static string Points(IEnumerable<IGraphDataPoint> points) =>
-        string.Join(" ", points.Cast<GraphDataPoint<DateTime, double>>().Select(p => $"{p.X:MM-dd} {p.Series}={p.Y}"));
 
     private void Seed(params KeyLicenceInfo[] keys)
     {

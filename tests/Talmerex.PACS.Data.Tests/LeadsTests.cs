@@ -1,6 +1,7 @@
-using System.Globalization;
 using Newtonsoft.Json;
 using Talmerex.PACS.Data.Models;
+
+using static Talmerex.PACS.Data.Tests.ChartValues;
 
 namespace Talmerex.PACS.Data.Tests;
 
@@ -15,16 +16,10 @@ public class LeadsTests
         database.Reset();
     }
 
-    private static DateTime At(string date) => DateTime.Parse(date, CultureInfo.InvariantCulture);
-
     private static Lead NewLead(string requested, LeadType type, Country country, bool deleted = false) =>
         new Lead { RequestDate = At(requested), LeadType = type, Country = country, IsDeleted = deleted };
 
     private static LeadType Hot(ProfitCentre centre = null) => new LeadType { CategoryEnum = (int)LeadType.CategoryType.Demo, ProfitCentre = centre };
-
-    /// <summary>"MM-dd Series=Y" for each point, in order.</summary>
-    private static string Points(IEnumerable<IGraphDataPoint> points) =>
-        string.Join(" ", points.Cast<GraphDataPoint<DateTime, double>>().Select(p => $"{p.X:MM-dd} {p.Series}={p.Y}"));
 
     /// <summary>Family 1 (centres 1 and 2) and family 2 (centre 3), with one hot lead type per centre, saved with the leads.</summary>
     private static (List<ProductFamily> Families, List<ProfitCentre> Centres, LeadType[] Types) NewFamilies()

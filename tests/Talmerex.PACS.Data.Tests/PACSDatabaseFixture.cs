@@ -1,3 +1,5 @@
+using System.Globalization;
+using Talmerex.PACS.Data.Models;
 using Talmerex.PACS.Data.Sqlite;
 
 namespace Talmerex.PACS.Data.Tests;
@@ -39,4 +41,14 @@ public sealed class PACSDatabaseFixture : IDisposable
 public sealed class PACSDatabaseCollection : ICollectionFixture<PACSDatabaseFixture>
 {
     public const string Name = "PACS database";
+}
+
+/// <summary>Dates and chart points as the chart tests write and read them.</summary>
+internal static class ChartValues
+{
+    public static DateTime At(string date) => DateTime.Parse(date, CultureInfo.InvariantCulture);
+
+    /// <summary>"MM-dd Series=Y" for each point, in order.</summary>
+    public static string Points(IEnumerable<IGraphDataPoint> points) =>
+        string.Join(" ", points.Cast<GraphDataPoint<DateTime, double>>().Select(p => $"{p.X:MM-dd} {p.Series}={p.Y}"));
 }
