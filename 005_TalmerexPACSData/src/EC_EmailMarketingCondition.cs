@@ -107,9 +107,7 @@ namespace Talmerex.PACS.Data
 
                     if (campaign.EmailMarketingCondition.Condition.HasFlag(userSelectedCondition))
                     {
-                        // The switch tests the whole campaign condition, not the current flag, so
-                        // only a condition equal to exactly one listed value reaches its case.
-                        switch (campaign.EmailMarketingCondition.Condition)
+                        switch (userSelectedCondition)
                         {
                             case ConditionToSend.None:
                                 continue;
@@ -236,6 +234,17 @@ namespace Talmerex.PACS.Data
 
                                 continue;
                             case ConditionToSend.ColdLeadForProfitCenterLinked:
+                                userProfitCenterDtos = this.CheckConditionOnLinked(campaign.EC_EmailMarketingSendToProfitCentre, userSelectedProfitCentres, out result);
+                                if (!result)
+                                {
+                                    continue;
+                                }
+
+                                if (!userProfitCenterDtos.Any(x => x.LinkFrom.HasFlag(LinkDataFrom.LeadFroids)))
+                                {
+                                    result = false;
+                                }
+
                                 continue;
 
                             default:

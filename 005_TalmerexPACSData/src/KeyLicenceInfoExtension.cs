@@ -138,7 +138,7 @@ namespace Talmerex.PACS.Data
             var keyLicenseInfoCount = keyLicenseInfoes.Where(
                 keyLicenseInfo =>
                     keyLicenseInfo.IsDeleted == false &&
-                    keyLicenseInfo.IsActive == false &&
+                    keyLicenseInfo.IsActive &&
                     keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
                     keyLicenseInfo.StatusEnum == keyLicenseStatus &&
                     keyLicenseInfo.RequestDate > lastSecondYear)
@@ -170,9 +170,7 @@ namespace Talmerex.PACS.Data
 
             var keyLicenseInfoCurrentYear = returnValue.KeyLicenseInfoData.Sum(x => x.Value);
             // The previous-year figure is every matching request in the last 24 months minus the
-            // sum of the monthly buckets. The 24-month query filters on IsActive == false while
-            // the monthly query filters on IsActive, so the two sets are not drawn from the same
-            // rows.
+            // sum of the monthly buckets.
             var keyLicenseInfoPreviousYear = keyLicenseInfoCount.Count() - keyLicenseInfoCurrentYear;
 
             try

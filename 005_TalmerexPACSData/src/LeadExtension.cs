@@ -416,9 +416,7 @@ namespace Talmerex.PACS.Data
             }
 
             DateTime lastSecondYear = dataFrom.AddMonths(-12);
-            // This query covers 24 months and has no PotentialBusiness filter, so its count
-            // includes leads of any potential.
-            var dataSecondLastYear = leads.Where(lead => !lead.IsDeleted && lead.LeadTypeId.HasValue && lead.LeadType.ProfitCentreId.HasValue && lead.RequestDate > lastSecondYear).OrderByDescending(lead => lead.RequestDate);
+            var dataSecondLastYear = leads.Where(lead => !lead.IsDeleted && lead.LeadTypeId.HasValue && lead.LeadType.ProfitCentreId.HasValue && lead.LeadType.PotentialBusiness == potentialBusiness && lead.RequestDate > lastSecondYear).OrderByDescending(lead => lead.RequestDate);
 
             if (dataSecondLastYear == null)
             {
@@ -470,9 +468,7 @@ namespace Talmerex.PACS.Data
                 leadStatusCount.CurrentYearInfo = YearData;
                 YearDataLastSecondYear = string.Format("{0} : {1}", YearDataLastSecondYear, previousYearData);
                 leadStatusCount.PreviousYearInfo = YearDataLastSecondYear;
-                // The percentage compares the recent sum against the whole 24-month count, not
-                // against previousYearData.
-                leadStatusCount.Percentage = CalculatePercentageChange(pastLeadStatus, dataSecondLastYearCount);
+                leadStatusCount.Percentage = CalculatePercentageChange(pastLeadStatus, previousYearData);
             }
             catch (Exception)
             {

@@ -13,7 +13,7 @@ namespace Talmerex.PACS.Data
     {
         public static ProductVersion GetProductVersionByProductName(this ProductFamily product, string version)
         {
-            return null;
+            return product.ProductVersions.Where(x => x.Version.ToLower() == version.ToLower()).FirstOrDefault();
         }
 
         public static IEnumerable<ProductVersion> GetProductVersionByProductFamilyId(this DbSet<ProductVersion> productVersions, int productFamilyId)

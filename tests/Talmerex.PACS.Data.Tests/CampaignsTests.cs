@@ -107,9 +107,13 @@ public class CampaignsTests
         { ConditionToSend.HotLeadForProfitCenterLinked, LinkDataFrom.LeadChauds, 9, true },
         { ConditionToSend.HotLeadForProfitCenterLinked, LinkDataFrom.KeyValid, 9, false },
         { ConditionToSend.HotLeadForProfitCenterLinked, LinkDataFrom.LeadChauds, 7, false },
-        // Conditions with no check of their own, and combined flags, which match no single case, pass.
+        { ConditionToSend.ColdLeadForProfitCenterLinked, LinkDataFrom.LeadFroids, 9, true },
+        { ConditionToSend.ColdLeadForProfitCenterLinked, LinkDataFrom.LeadChauds, 9, false },
+        // Conditions with no check of their own pass; combined flags are each checked.
         { ConditionToSend.Contract, LinkDataFrom.None, 1, true },
-        { ConditionToSend.KeyRequestOnTarget | ConditionToSend.KeyValidOnTarget, LinkDataFrom.None, 9, true },
+        { ConditionToSend.KeyRequestOnTarget | ConditionToSend.HotLeadOnTarget, LinkDataFrom.KeyRequest | LinkDataFrom.LeadChauds, 7, true },
+        { ConditionToSend.KeyRequestOnTarget | ConditionToSend.HotLeadOnTarget, LinkDataFrom.KeyRequest, 7, false },
+        { ConditionToSend.KeyRequestOnTarget | ConditionToSend.KeyValidOnTarget, LinkDataFrom.None, 9, false },
     };
 
     [Theory]

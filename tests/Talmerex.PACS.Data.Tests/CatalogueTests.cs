@@ -62,7 +62,8 @@ public class CatalogueTests
         List<ProductVersion> changed;
         using (var db = database.Open())
         {
-            Assert.Null(db.ProductFamilies.First().GetProductVersionByProductName("1.0"));
+            Assert.Equal("1.1-RC", db.ProductFamilies.First().GetProductVersionByProductName("1.1-rc").Version);
+            Assert.Null(db.ProductFamilies.First().GetProductVersionByProductName("2.0"));
             Assert.Equal(new[] { "1.0", "1.1-RC" }, db.ProductVersions.GetProductVersionByProductFamilyId(1).Select(v => v.Version).OrderBy(v => v));
             Assert.Equal("1.1-RC", db.ProductVersions.GetProductVersionByProductFamilyVersion(1, "1.1-rc").Version);
             Assert.Null(db.ProductVersions.GetProductVersionByProductFamilyVersion(2, "1.0"));

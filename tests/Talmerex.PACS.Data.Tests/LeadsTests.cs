@@ -158,7 +158,7 @@ public class LeadsTests
                 Requested(1, hot), Requested(3, hot),
                 Requested(1, hot, deleted: true),
                 Requested(1, new LeadType { PotentialBusiness = "Leads Chauds" }),   // no profit centre
-                Requested(1, cold),                                                  // counted only over two years
+                Requested(1, cold),                                                  // counted in neither year
                 Requested(14, hot),
                 Requested(30, hot),
             });
@@ -173,8 +173,8 @@ public class LeadsTests
         Assert.Equal(Enumerable.Range(0, 13).Select(i => Month(yearAgo.AddMonths(i))), count.LeadData.Keys);
         Assert.Equal((1, 1, 2), (count.LeadData[Month(now.AddMonths(-1))], count.LeadData[Month(now.AddMonths(-3))], count.LeadData.Values.Sum()));
         Assert.Equal($"{yearAgo.Month}/{yearAgo.Year}-{now.Month}/{now.Year} : 2", count.CurrentYearInfo);
-        Assert.Equal($"{twoYearsAgo.Month}/{twoYearsAgo.Year}-{yearAgo.Month}/{yearAgo.Year} : 2", count.PreviousYearInfo);   // 4 in two years - 2
-        Assert.Equal("-50%", count.Percentage);   // 2 against the 4 of the two years
+        Assert.Equal($"{twoYearsAgo.Month}/{twoYearsAgo.Year}-{yearAgo.Month}/{yearAgo.Year} : 1", count.PreviousYearInfo);   // 3 hot in two years - 2
+        Assert.Equal("100%", count.Percentage);   // 2 against the 1 of the year before
     }
 
     [Theory]
