@@ -35,10 +35,10 @@ public class CampaignsTests
             db.SaveChanges();
         }
 
-        // The ids' StringComparison.OrdinalIgnoreCase is left to the database's collation (EF 6.4 writes a plain "="):
-        // SQL Server's default ignores case, SQLite's does not, so the ids are given here as stored.
+        // The ids' StringComparison.OrdinalIgnoreCase is left to the database's collation (EF 6.4 writes a plain "="),
+        // which ignores case on SQL Server and on the stand-in's NOCASE text columns.
         using var read = database.Open();
-        Assert.Equal("Spring", read.EC_EmailMarketing.GetById("SPRING").Name);
+        Assert.Equal("Spring", read.EC_EmailMarketing.GetById("spring").Name);
         Assert.Null(read.EC_EmailMarketing.GetById("OLD"));
         Assert.Equal(["DRAFT", "SPRING"], read.EC_EmailMarketing.GetAll().Select(c => c.Id).OrderBy(id => id));
 

@@ -24,9 +24,10 @@ public class EmailContactsTests
         var ada = Contact(" Ada@Example.org ", 3);
         var adaOlder = Contact("ada@example.org", 1);
         var bob = Contact("bob@example.org", 2);
+        var blank = Contact("", 4);
         using (var db = database.Open())
         {
-            db.EC_Email.AddRange([ada, adaOlder, bob]);
+            db.EC_Email.AddRange([ada, adaOlder, bob, blank]);
             db.EC_EmailLinkProfitCentre.Add(new EC_EmailLinkProfitCentre { Id = Guid.NewGuid(), EmailId = bob.Id, ProfitCentreId = 7 });
             db.SaveChanges();
         }
@@ -42,8 +43,8 @@ public class EmailContactsTests
             // Only the stored side is lower-cased (not trimmed); oldest first.
             Assert.Equal([adaOlder.Id, bob.Id], db.EC_Email.GetEmails(["ada@example.org", "bob@example.org"], false).Select(e => e.Id));
 
-            // A stored address inside the given text matches; the oldest match wins.
-            Assert.Equal(adaOlder.Id, db.EC_Email.GetEmail("<ada@example.org>; bob@example.org").Id);
+            // A stored address inside the given text matches in any case, an empty one never; the oldest match wins.
+            Assert.Equal(adaOlder.Id, db.EC_Email.GetEmail("<ADA@example.org>; bob@example.org").Id);
             Assert.Null(db.EC_Email.GetEmail("ada@example.com"));
             Assert.True(db.EC_Email.Exists("bob@example.org"));
             Assert.False(db.EC_Email.Exists("eve@example.org"));
