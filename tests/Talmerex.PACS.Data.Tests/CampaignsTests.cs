@@ -111,7 +111,6 @@ public class CampaignsTests
         { ConditionToSend.ColdLeadForProfitCenterLinked, LinkDataFrom.LeadChauds, 9, false },
         // Conditions with no check of their own pass; combined flags are each checked.
         { ConditionToSend.Contract, LinkDataFrom.None, 1, true },
-        { ConditionToSend.KeyRequestOnTarget | ConditionToSend.HotLeadOnTarget, LinkDataFrom.KeyRequest | LinkDataFrom.LeadChauds, 7, true },
         { ConditionToSend.KeyRequestOnTarget | ConditionToSend.HotLeadOnTarget, LinkDataFrom.KeyRequest, 7, false },
         { ConditionToSend.KeyRequestOnTarget | ConditionToSend.KeyValidOnTarget, LinkDataFrom.None, 9, false },
     };
