@@ -6,6 +6,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json.Linq;
+using System.Reflection;
 using ServerStandIn;
 using Talmerex.PACS.Tracking.Client;
 using Talmerex.PACS.Tracking.Common;
@@ -137,7 +138,11 @@ namespace Talmerex.PACS.Tracking.Tests
             {
                 id = Guid.Parse(File.ReadAllText(Path.Combine(StandInFixture.Obs, "computer.data")));
                 Assert.Equal(id, obs.ComputerId);
-                Assert.Equal(id.ToString(), Path.GetFileNameWithoutExtension(Assert.Single(Received("computers"))));
+                string computer = Assert.Single(Received("computers"));
+                Assert.Equal(id.ToString(), Path.GetFileNameWithoutExtension(computer));
+                // The RAM sent is the machine's memory in GB, not the process's address space.
+                long memTotalKb = long.Parse(File.ReadLines("/proc/meminfo").First().Split(' ', StringSplitOptions.RemoveEmptyEntries)[1]);
+                Assert.InRange((int)JObject.Parse(File.ReadAllText(computer))["Ram"], 1, (int)Math.Ceiling(memTotalKb / 1024.0 / 1024.0));
             }
             using (var again = NewObserver())
             {
@@ -191,6 +196,15 @@ namespace Talmerex.PACS.Tracking.Tests
         }
 
         [Fact]
+        public void Dispose_WhileTasksRun_WaitsForThemAndReleasesAll()
+        {
+            var obs = new Observer("VE", new Version(1, 0), true, _standIn.Url);
+            Add(obs, 6);
+            obs.Dispose();
+            Assert.Null(obs.CancellationTokenSource);
+        }
+
+        [Fact]
         public void ServiceDown_BatchStaysOnDisk_AndHasInternetIsFalse()
         {
             Directory.CreateDirectory(StandInFixture.Obs);
@@ -212,9 +226,13 @@ namespace Talmerex.PACS.Tracking.Tests
             {
                 Add(obs, 1);
                 obs.SendImmediate();
+                obs.SendImmediate();
                 Settle(obs);
                 Assert.Empty(Received("obs"));
                 Assert.Single(SavedBatches());
+                // Each workflow run reads the saved files anew; the one batch is held once.
+                var held = (Stack<TrackingInfo>)typeof(Observer).GetField("_infos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obs);
+                Assert.Single(held);
             }
         }
     }

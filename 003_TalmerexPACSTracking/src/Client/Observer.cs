@@ -92,7 +92,10 @@ namespace Talmerex.PACS.Tracking.Client
             // with every event added.
             Task t = Task.Factory.StartNew(() => Workflow(), CancelToken);
 
-            tasks.Add(t);
+            lock (tasks)
+            {
+                tasks.Add(t);
+            }
         }
 
         private PathHelper PathSystem { get; set; }
@@ -317,6 +320,11 @@ namespace Talmerex.PACS.Tracking.Client
                         // Send uploads the newest file first.
                         dfiles.Sort(delegate(FileInfo X, FileInfo Y) { return X.CreationTime.CompareTo(Y.CreationTime); });
 
+                        // The files are read anew on each run, so what an earlier run pushed is dropped.
+                        lock (ObserverLocker)
+                        {
+                            _infos.Clear();
+                        }
 
                         foreach (FileInfo f in dfiles)
                         {
@@ -338,7 +346,10 @@ namespace Talmerex.PACS.Tracking.Client
                                     if (trackingInfo != null && _infos != null)
                                     {
                                         trackingInfo.TrackingInfoLocalFilePath = f.FullName;
-                                        _infos.Push(trackingInfo);
+                                        lock (ObserverLocker)
+                                        {
+                                            _infos.Push(trackingInfo);
+                                        }
                                     }
                                 }
                             }
@@ -375,7 +386,10 @@ namespace Talmerex.PACS.Tracking.Client
         {
             Task t = Task.Factory.StartNew(() => Send(), CancelToken);
 
-            tasks.Add(t);
+            lock (tasks)
+            {
+                tasks.Add(t);
+            }
         }
 
         private void Send()
@@ -468,7 +482,12 @@ namespace Talmerex.PACS.Tracking.Client
         {
             try
             {
-                Task.WaitAll(tasks.ToArray(), CancelToken);
+                Task[] started;
+                lock (tasks)
+                {
+                    started = tasks.ToArray();
+                }
+                Task.WaitAll(started, CancelToken);
             }
             catch (Exception ex)
             {
@@ -492,19 +511,24 @@ namespace Talmerex.PACS.Tracking.Client
                 CancellationTokenSource.Cancel();
 
 
+                Task[] started;
+                lock (tasks)
+                {
+                    started = tasks.ToArray();
+                }
+
                 try
                 {
-                    // Because the token passed in is already cancelled, this wait returns at once
-                    // with OperationCanceledException and does not wait for the tasks to finish.
-                    Task.WaitAll(this.tasks.ToArray(), CancelToken);
+                    // The running tasks see the cancellation and end; the ones not yet started
+                    // end cancelled, which the wait reports as an AggregateException.
+                    Task.WaitAll(started);
                 }
-                catch (OperationCanceledException)
+                catch (AggregateException)
                 {
                 }
 
-                foreach (Task t in tasks)
+                foreach (Task t in started)
                 {
-                    // Disposing a task that is still running throws, and the catch below logs it.
                     t.Dispose();
                 }
 

@@ -37,16 +37,16 @@ namespace Talmerex.PACS.Tracking.Client.Common
                     }
                 }
 
-                // get the SID for the Everyone group
-                SecurityIdentifier usersgroup = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                // get the SID for the local Users group
+                SecurityIdentifier usersgroup = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
 
                 FileSecurity acl = file.GetAccessControl();
 
                 // canonicalize the DACL
                 FileHelper.CanonicalizeDacl(acl);
 
-                // add to allow access to everyone
-                acl.AddAccessRule(new FileSystemAccessRule(usersgroup, FileSystemRights.FullControl, AccessControlType.Allow));
+                // allow local users to edit and delete
+                acl.AddAccessRule(new FileSystemAccessRule(usersgroup, FileSystemRights.Modify, AccessControlType.Allow));
 
                 // apply the file security changes
                 file.SetAccessControl(acl);
@@ -72,16 +72,16 @@ namespace Talmerex.PACS.Tracking.Client.Common
                     DirInfo.Create();
                 }
 
-                // get the SID for the Everyone group
-                SecurityIdentifier usersgroup = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                // get the SID for the local Users group
+                SecurityIdentifier usersgroup = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
 
                 DirectorySecurity acl = DirInfo.GetAccessControl();
 
                 // canonicalize the DACL
                 FileHelper.CanonicalizeDacl(acl);
 
-                // add to allow access to everyone
-                acl.AddAccessRule(new FileSystemAccessRule(usersgroup, FileSystemRights.FullControl, AccessControlType.Allow));
+                // allow local users to edit and delete
+                acl.AddAccessRule(new FileSystemAccessRule(usersgroup, FileSystemRights.Modify, AccessControlType.Allow));
 
                 // apply the file security changes
                 DirInfo.SetAccessControl(acl);

@@ -74,7 +74,10 @@ namespace Talmerex.PACS.Tracking.Client.Common
                 
 
                 if (_hasHandle == false)
+                {
+                    _mutex.Close();
                     throw new TimeoutException("Timeout waiting for exclusive access on SingleGlobalMutexInstance");
+                }
             }
             catch (AbandonedMutexException)
             {
