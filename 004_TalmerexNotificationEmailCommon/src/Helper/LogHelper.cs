@@ -55,8 +55,8 @@ namespace Talmerex.Notification.Email.Common.Helper
                     strBuilder.AppendLine(exceptionMessage);
                 }
 
-                // Create log file and write message into file.
-                using (FileStream fs = new FileStream(logFilePath, FileMode.Append))
+                // Create log file and write message into file, sharing it as LogWrite does.
+                using (FileStream fs = new FileStream(logFilePath, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
                 {
                     using (StreamWriter w = new StreamWriter(fs))
                     {
