@@ -84,11 +84,10 @@ namespace Talmerex.PACS.Data
         /// <returns>The email</returns>
         public static EC_Email GetEmail(this DbSet<EC_Email> Emails, string emailAddress)
         {
-            // emailAddress.Contains is a substring test on the given string, not an equality test:
-            // a stored address that is part of the given one also matches. The oldest match by
-            // CreationDate is returned.
+            // Both sides are lower-cased and compared whole. The oldest match by CreationDate is
+            // returned.
             return
-                Emails.Where(em => emailAddress.Contains(em.Email.ToLower())).OrderBy(X => X.CreationDate)
+                Emails.Where(em => em.Email.ToLower() == emailAddress.ToLower()).OrderBy(X => X.CreationDate)
                     .FirstOrDefault();
         }
 
@@ -100,8 +99,8 @@ namespace Talmerex.PACS.Data
         /// <returns>Un indiacateur </returns>
         public static bool Exists(this DbSet<EC_Email> Emails, string emailAddress)
         {
-            // Same substring match as GetEmail; the ordering has no effect on the count.
-            return Emails.Where(em => emailAddress.Contains(em.Email.ToLower())).OrderBy(X => X.CreationDate).Count() > 0;
+            // Same match as GetEmail; the ordering has no effect on the count.
+            return Emails.Where(em => em.Email.ToLower() == emailAddress.ToLower()).OrderBy(X => X.CreationDate).Count() > 0;
         }
 
         /// <summary>

@@ -39,14 +39,13 @@ namespace Talmerex.PACS.Data
         }
 
         /// <summary>
-        /// The senderType argument is never used: EmailSenderType is always set to LeadWorkflow.
         /// UnsubscribedDate is left null here.
         /// </summary>
         public EC_EmailUnsubscribe(Guid ecEmailId, EmailSenderType senderType, Guid emailSenderId, int profitCentreId,
             string comment, UnSubscribeReason reasons, EmailMarketingType subscribedTypes)
         {
             this.EC_EmailId = ecEmailId;
-            this.EmailSenderType = EmailSenderType.LeadWorkflow;
+            this.EmailSenderType = senderType;
             this.EmailSenderId = emailSenderId;
             this.ProfitCentreId = profitCentreId;
             this.OtherReason = comment;

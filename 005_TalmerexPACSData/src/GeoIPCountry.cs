@@ -21,12 +21,11 @@ namespace Talmerex.PACS.Data
     public static class GeoIPCountryExtension
     {
         /// <summary>
-        /// Both bounds are exclusive, so a value equal to StartNetMask or EndNetMask matches no
-        /// range; Single throws when no range or more than one range matches.
+        /// Both bounds are inclusive; Single throws when no range or more than one range matches.
         /// </summary>
         public static GeoIPCountry GetNameByGeoIp(this DbSet<GeoIPCountry> GeoIPCountries, double netMask)
         {
-            var result = GeoIPCountries.Where(country => netMask > country.StartNetMask && netMask < country.EndNetMask).Single();
+            var result = GeoIPCountries.Where(country => netMask >= country.StartNetMask && netMask <= country.EndNetMask).Single();
             return result;
         }
     }

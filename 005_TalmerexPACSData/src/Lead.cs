@@ -83,11 +83,11 @@ namespace Talmerex.PACS.Data
         public string CSV_CompanyKey { get; set; } // [12]
 
         /// <summary>
-        /// Short company identifier of at most six characters, for example "Talmerexsoft" gives
-        /// "Talmerex"[0..6] = "Elrone"; a null CompanyName throws here.
+        /// Short company identifier: the first six characters of CompanyName, for example
+        /// "Globex Corp" gives "Globex"; null when CompanyName is null.
         /// </summary>
         [CSVColumnAttributeExport(ColumnOrder = 13)]
-        public string CSV_CompID { get => this.CompanyName.Length < 6 ? this.CompanyName : this.CompanyName.Substring(0, 6); } // [13]
+        public string CSV_CompID { get => this.CompanyName == null || this.CompanyName.Length < 6 ? this.CompanyName : this.CompanyName.Substring(0, 6); } // [13]
 
         [CSVColumnAttributeExport(ColumnOrder = 14)]
         [CommenceSynchro(Field = "Secteur Activité")]

@@ -66,7 +66,7 @@ namespace Talmerex.PACS.Data
         public string Comm_InvoicedDate
         {
             get { return CommenceExt.GetDate(InvoicedDate); }
-            set { CommenceExt.SetDate(InvoicedDate, value); }
+            set { InvoicedDate = CommenceExt.SetDate(InvoicedDate, value); }
         }
         [CommenceSynchro(Field = "Libellé Commande")]
         public string Comm_CommandLabel

@@ -17,7 +17,7 @@ namespace Talmerex.PACS.Data
             /// <summary>
             /// The company does not exists
             /// </summary>
-            Company
+            Company = 1
         }
 
         /// <summary>

@@ -115,6 +115,15 @@ public class CommenceConversionsTests
         Assert.Throws<FormatException>(() => Sample.SetDate("3/4/2020"));
     });
 
+    [Fact]
+    public void CrmAndCsvTextsSetTheOrderLineDateAndCutTheCompanyId()
+    {
+        var line = new OrderLine { InvoicedDate = Sample };
+        line.Comm_InvoicedDate = "15/03/2024";
+        Assert.Equal(new DateTime(2024, 3, 15, 15, 4, 5), line.InvoicedDate);
+        Assert.Equal((null, "Globex"), (new Lead().CSV_CompID, new Lead { CompanyName = "Globex Corp" }.CSV_CompID));
+    }
+
     [Theory]
     [InlineData("VRAI", true)]
     [InlineData("faux", false)]

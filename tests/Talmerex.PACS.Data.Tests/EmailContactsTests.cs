@@ -19,15 +19,17 @@ public class EmailContactsTests
     };
 
     [Fact]
-    public void ContactsAreFoundByAddressIdAndSubstring()
+    public void ContactsAreFoundByAddressAndId()
     {
         var ada = Contact(" Ada@Example.org ", 3);
         var adaOlder = Contact("ada@example.org", 1);
         var bob = Contact("bob@example.org", 2);
         var blank = Contact("", 4);
+        var shorter = Contact("a@example.org", 1);
+        shorter.CreationDate = new DateTime(2023, 12, 31);
         using (var db = database.Open())
         {
-            db.EC_Email.AddRange([ada, adaOlder, bob, blank]);
+            db.EC_Email.AddRange([ada, adaOlder, bob, blank, shorter]);
             db.EC_EmailLinkProfitCentre.Add(new EC_EmailLinkProfitCentre { Id = Guid.NewGuid(), EmailId = bob.Id, ProfitCentreId = 7 });
             db.SaveChanges();
         }
@@ -43,11 +45,11 @@ public class EmailContactsTests
             // Only the stored side is lower-cased (not trimmed); oldest first.
             Assert.Equal([adaOlder.Id, bob.Id], db.EC_Email.GetEmails(["ada@example.org", "bob@example.org"], false).Select(e => e.Id));
 
-            // A stored address inside the given text matches in any case, an empty one never; the oldest match wins.
-            Assert.Equal(adaOlder.Id, db.EC_Email.GetEmail("<ADA@example.org>; bob@example.org").Id);
+            // The whole address matches, in any case; a stored address inside it does not.
+            Assert.Equal(adaOlder.Id, db.EC_Email.GetEmail("ADA@example.org").Id);
             Assert.Null(db.EC_Email.GetEmail("ada@example.com"));
             Assert.True(db.EC_Email.Exists("bob@example.org"));
-            Assert.False(db.EC_Email.Exists("eve@example.org"));
+            Assert.False(db.EC_Email.Exists("eve.bob@example.org"));
 
             Assert.Equal(7, Assert.Single(db.EC_EmailLinkProfitCentre.GetByEmailId(bob.Id)).ProfitCentreId);
             Assert.Empty(db.EC_EmailLinkProfitCentre.GetByEmailId(ada.Id));

@@ -241,11 +241,11 @@ public class KeyLicencesTests
             + "CountryName CountryId AutoCountryName AutoCountryId CompanyName CompanyId CompanyActivity WebSite Language CookieId Comment "
             + "AdditionnalInformation ProjectType Referer DevPb DevVBNet DevVB Tag SwitchBoardNumber CommenceDateTime StateId LanguageId "
             + "LeadTypeId StatusId Processed FollowUpDate StaffId SponsorContactId", string.Join(" ", root.Elements().Select(e => e.Name.LocalName)));
-        // Licence values, base-lead values (markup kept whole in CDATA) and fixed empty ones.
+        // Licence values (the request date too), base-lead values (markup kept whole in CDATA) and fixed empty ones.
         Assert.Equal(("Ada", "acme", "IDF", "33", "Spain", "34", "French", "promo"),
             ((string)root.Element("FirstName"), (string)root.Element("CompanyName"), (string)root.Element("State"), (string)root.Element("CountryId"),
              (string)root.Element("AutoCountryName"), (string)root.Element("AutoCountryId"), (string)root.Element("Language"), (string)root.Element("Tag")));
-        Assert.Equal(("<b>bold</b>", "3", "", "", DateTime.MinValue.ToString(), "False"),
+        Assert.Equal(("<b>bold</b>", "3", "", "", info.RequestDate.ToString(), "False"),
             ((string)root.Element("AdditionnalInformation"), (string)root.Element("StatusId"), (string)root.Element("City"), (string)root.Element("Email"),
              (string)root.Element("RequestDate"), (string)root.Element("Processed")));
 

@@ -76,21 +76,21 @@ public class ReferenceDataTests
     }
 
     [Fact]
-    public void GeoIpFindsTheOneRangeStrictlyAroundTheAddress()
+    public void GeoIpFindsTheOneRangeHoldingTheAddressBoundsIncluded()
     {
         using (var db = database.Open())
         {
-            db.GeoIPCountries.Add(new GeoIPCountry { StartNetMask = 100, EndNetMask = 200, Code = "FR", Name = "France" });
+            db.GeoIPCountries.Add(new GeoIPCountry { StartNetMask = 100, EndNetMask = 199, Code = "FR", Name = "France" });
             db.GeoIPCountries.Add(new GeoIPCountry { StartNetMask = 200, EndNetMask = 300, Code = "ES", Name = "Spain" });
             db.GeoIPCountries.Add(new GeoIPCountry { StartNetMask = 250, EndNetMask = 400, Code = "PT", Name = "Portugal" });
             db.SaveChanges();
         }
 
         using var context = database.Open();
-        Assert.Equal(("FR", "France"), (context.GeoIPCountries.GetNameByGeoIp(150).Code, context.GeoIPCountries.GetNameByGeoIp(199.5).Name));
-        Assert.Equal("Portugal", context.GeoIPCountries.GetNameByGeoIp(350).Name);
-        // Bounds are exclusive (200 is in no range), and an address in two ranges is refused.
-        Assert.Throws<InvalidOperationException>(() => context.GeoIPCountries.GetNameByGeoIp(200));
+        Assert.Equal(("FR", "France"), (context.GeoIPCountries.GetNameByGeoIp(150).Code, context.GeoIPCountries.GetNameByGeoIp(199).Name));
+        Assert.Equal(("FR", "ES", "Portugal"), (context.GeoIPCountries.GetNameByGeoIp(100).Code, context.GeoIPCountries.GetNameByGeoIp(200).Code, context.GeoIPCountries.GetNameByGeoIp(350).Name));
+        // An address in no range, or in two, is refused.
+        Assert.Throws<InvalidOperationException>(() => context.GeoIPCountries.GetNameByGeoIp(199.5));
         Assert.Throws<InvalidOperationException>(() => context.GeoIPCountries.GetNameByGeoIp(260));
     }
 }

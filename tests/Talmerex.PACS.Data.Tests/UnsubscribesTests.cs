@@ -15,8 +15,8 @@ public class UnsubscribesTests
     public void SaveInsertsThenUpdatesTheSameSubscription()
     {
         Guid email = Guid.NewGuid(), workflow = Guid.NewGuid();
-        EC_EmailUnsubscribe Unsubscribe(Guid sender, UnSubscribeReason reason, string comment) =>
-            new(email, EmailSenderType.LeadWorkflow, sender, 7, comment, reason, EmailMarketingType.News) { Id = Guid.NewGuid() };
+        EC_EmailUnsubscribe Unsubscribe(Guid sender, UnSubscribeReason reason, string comment, EmailSenderType type = EmailSenderType.LeadWorkflow) =>
+            new(email, type, sender, 7, comment, reason, EmailMarketingType.News) { Id = Guid.NewGuid() };
 
         var first = Unsubscribe(workflow, UnSubscribeReason.TooManyMessages, "too many");
         var callerId = first.Id;
@@ -28,12 +28,13 @@ public class UnsubscribesTests
         {
             // Same profit centre, e-mail, sender type and sender: the stored row is updated.
             db.EC_EmailUnsubscribe.Save(db, Unsubscribe(workflow, UnSubscribeReason.NeverSignedUp, "never"));
-            // Another sender makes another row.
+            // Another sender, or another sender type, makes another row.
             db.EC_EmailUnsubscribe.Save(db, Unsubscribe(Guid.NewGuid(), UnSubscribeReason.NotConcerned, "other"));
+            db.EC_EmailUnsubscribe.Save(db, Unsubscribe(workflow, UnSubscribeReason.NotConcerned, "campaign", EmailSenderType.Campaing));
         }
 
         using var read = database.Open();
-        Assert.Equal(2, read.EC_EmailUnsubscribe.Count());
+        Assert.Equal(3, read.EC_EmailUnsubscribe.Count());
         var stored = read.EC_EmailUnsubscribe.GetById(first.Id);
         Assert.Equal((UnSubscribeReason.NeverSignedUp, "never", email, 7), (stored.UnSubscribeReasons, stored.OtherReason, stored.EC_EmailId.Value, stored.ProfitCentreId.Value));
         Assert.InRange(stored.UnsubscribedDate.Value, DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow);

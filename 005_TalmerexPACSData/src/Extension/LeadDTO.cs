@@ -310,13 +310,13 @@ namespace Talmerex.PACS.Data.Extension
                 cDataValue = string.Empty;
             }
 
-            return string.Format("<![CDATA[{0}]]>", cDataValue);
+            return string.Format("<![CDATA[{0}]]>", cDataValue.Replace("]]>", "]]]]><![CDATA[>"));
         }
 
         /// <summary>
-        /// Every value goes inside CDATA, so markup characters in text need no escaping. Non-string
-        /// values are written with ToString under the current culture. A null value gives an empty
-        /// node.
+        /// Every value goes inside CDATA, so markup characters in text need no escaping; a "]]>" in
+        /// the text is split over two sections. Non-string values are written with ToString under
+        /// the current culture. A null value gives an empty node.
         /// </summary>
         private static string GetXmlNode(string nodeName, object nodeValue)
         {
@@ -325,7 +325,7 @@ namespace Talmerex.PACS.Data.Extension
                 nodeValue = string.Empty;
             }
 
-            return string.Format("<{0}><![CDATA[{1}]]></{0}>", nodeName, nodeValue);
+            return string.Format("<{0}><![CDATA[{1}]]></{0}>", nodeName, nodeValue.ToString().Replace("]]>", "]]]]><![CDATA[>"));
         }
         #endregion
 
@@ -344,9 +344,9 @@ namespace Talmerex.PACS.Data.Extension
                 stringBuilder.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?><LeadDTO>");
                 stringBuilder.Append(GetXmlNode("Id", request.Id));
                 stringBuilder.Append(GetXmlNode("LeadTypeName", request.LeadTypeName));
-                // RequestDate, ModificationDateTime and the fields from CommenceDateTime onwards
-                // are read from the base Lead, not from the licence record.
-                stringBuilder.Append(GetXmlNode("RequestDate", request.RequestDate));
+                // RequestDate comes from the licence record; ModificationDateTime and the fields
+                // from CommenceDateTime onwards are read from the base Lead.
+                stringBuilder.Append(GetXmlNode("RequestDate", request._keyLicenceInfo.RequestDate));
                 stringBuilder.Append(GetXmlNode("ModificationDate", request.ModificationDateTime));
                 stringBuilder.Append(GetXmlNode("Email", request.Email));
                 stringBuilder.Append(GetXmlNode("FirstName", request.FirstName));
