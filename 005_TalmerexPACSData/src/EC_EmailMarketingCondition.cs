@@ -34,8 +34,8 @@ namespace Talmerex.PACS.Data
         private EC_EmailLinkProfitCentre CheckConditionOnTarget(List<EC_EmailLinkProfitCentre> userSelectedProfitCentres, int targetProfitCentreId, out bool respectCondition)
         {
             respectCondition = true;
-            // The result is cached on first call and kept for later calls on the same instance,
-            // even if other arguments are passed.
+            // The result is cached on first call and kept for the rest of the current Evaluate
+            // call, which clears it before judging each user.
             if (this.userProfitCentreForConditionTarget == null)
             {
                 this.userProfitCentreForConditionTarget = userSelectedProfitCentres.Find(x => x.ProfitCentreId == targetProfitCentreId);
@@ -58,8 +58,8 @@ namespace Talmerex.PACS.Data
         private List<EC_EmailLinkProfitCentre> CheckConditionOnLinked(ICollection<EC_EmailMarketingSendToProfitCentre> emailMarketingSendToProfitCentres, List<EC_EmailLinkProfitCentre> userSelectedProfitCentres, out bool respectCondition)
         {
             respectCondition = true;
-            // Cached like the target lookup: the first non-null list is reused for every later
-            // call on this instance.
+            // Cached like the target lookup: the first non-null list is reused for the rest of the
+            // current Evaluate call.
             if (this.userProfitCenterForConditionLinked == null)
             {
                 IEnumerable<int> emailMarketingProfitCenterLinkedId = emailMarketingSendToProfitCentres.Select(x => x.ProfitCentreId);
@@ -81,9 +81,11 @@ namespace Talmerex.PACS.Data
         public bool Evaluate(EC_EmailMarketing campaign, List<EC_EmailLinkProfitCentre> userSelectedProfitCentres)
         {
             bool result = true;
+            // One instance judges several users in turn: drop the links found for the previous one.
+            this.userProfitCentreForConditionTarget = null;
+            this.userProfitCenterForConditionLinked = null;
 
-            // HasFlag(None) is true for any value when None is zero, so this returns true in every
-            // case whenever None is zero.
+            // None (1, not 0) set means no targeting condition: every user passes.
             if (Condition.HasFlag(ConditionToSend.None))
             {
                 return result;

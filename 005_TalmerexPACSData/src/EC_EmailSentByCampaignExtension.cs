@@ -57,10 +57,10 @@ namespace Talmerex.PACS.Data
         /// <returns>Data point list per day and profit centre.</returns>
         public static List<IGraphDataPoint> GetMonitoringChartDataDaily(this DbSet<EC_EmailSentByCampaign> supervision, DateTime startDate, DateTime endDate)
         {
-            // Pushes the end date to one minute before the next midnight, so an end date given at
-            // midnight takes in that whole day. For example, an end date of 00:00 becomes 23:59 of
-            // the same day.
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            // Pushes the end date to the next midnight, so an end date given at midnight takes in
+            // that whole day, its last minute included. For example, 3 Mar 00:00 becomes 4 Mar
+            // 00:00.
+            endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
             var successStatusEnum = 3;
@@ -94,8 +94,8 @@ namespace Talmerex.PACS.Data
 
             var date = new DateTime(startDate.Year, startDate.Month, startDate.Day);
 
-            // After the one-day widening, this is true only when the end date falls more than
-            // 23:59 before the start date.
+            // After the one-day widening, this is true only when the end date falls more than a
+            // day before the start date.
             if ((endDate - startDate) < TimeSpan.Zero)
             {
                 return graphDataPoints;
@@ -140,7 +140,7 @@ namespace Talmerex.PACS.Data
         public static List<IGraphDataPoint> GetMonitoringChartDataMonthly(this DbSet<EC_EmailSentByCampaign> supervision, DateTime startDate, DateTime endDate)
         {
 
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
             var successStatusEnum = 3;
@@ -169,7 +169,8 @@ namespace Talmerex.PACS.Data
             var profitCentreCollection = emailSuccessCount.Select(x => x.ProfitCentre).Distinct();
 
             // The loop date keeps the start date's day of month. Zero-filled months are therefore
-            // keyed on that day, while months found in the data are keyed on day 1.
+            // keyed on that day, while months found in the data are keyed on day 1. The loop runs
+            // up to the end date's month even when its day is earlier than the start day.
             var date = new DateTime(startDate.Year, startDate.Month, startDate.Day);
 
             if ((endDate - startDate) < TimeSpan.Zero)
@@ -177,7 +178,7 @@ namespace Talmerex.PACS.Data
                 return graphDataPoints;
             }
 
-            while (date < endDate)
+            while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
                 foreach (var proCentre in profitCentreCollection)
                 {
@@ -220,7 +221,7 @@ namespace Talmerex.PACS.Data
         /// <returns>Email activity data point list per day.</returns>
         public static List<IGraphDataPoint> GetChartDataDaily(this DbSet<EC_EmailSentByCampaign> supervision, DateTime startDate, DateTime endDate)
         {
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            endDate = endDate.AddDays(1);
 
             int successStatusEnum = 3;
             int failedStatusEnum = 2;
@@ -305,7 +306,7 @@ namespace Talmerex.PACS.Data
         public static List<IGraphDataPoint> GetChartDataMonthly(this DbSet<EC_EmailSentByCampaign> supervision, DateTime startDate, DateTime endDate)
         {
 
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            endDate = endDate.AddDays(1);
 
             int successStatusEnum = 3;
             int failedStatusEnum = 2;
@@ -335,7 +336,7 @@ namespace Talmerex.PACS.Data
             }
 
             // Starts from the start date's day, so keys for months with no data carry that day
-            // rather than the 1st.
+            // rather than the 1st; runs up to the end date's month even when its day is earlier.
             var date = new DateTime(startDate.Year, startDate.Month, startDate.Day);
             double ratio = 0;
             string success = ChartSeries.Success.ToString();
@@ -343,7 +344,7 @@ namespace Talmerex.PACS.Data
             string clicked = ChartSeries.Clicked.ToString();
             string ratioClicked = ChartSeries.RatioClicked.ToString();
 
-            while (date < endDate)
+            while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
                 var _day = emailSentGrouped.FirstOrDefault(X =>
                     (X.Key.Year.Equals(date.Year)) && ((X.Key.Month.Equals(date.Month)))

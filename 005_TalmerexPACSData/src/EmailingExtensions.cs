@@ -139,9 +139,9 @@ namespace Talmerex.PACS.Data
 
         public static List<IGraphDataPoint> GetEmailingMonitoringChart(this DbSet<Emailing> emailings, DateTime startDate, DateTime endDate, int? profitCentreId)
         {
-            // Extends the end to 23:59 of the given day so the strict "<" includes that day, e.g.
-            // 31 Mar 00:00 becomes 31 Mar 23:59.
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            // Extends the end to the next midnight so the strict "<" includes that whole day, e.g.
+            // 31 Mar 00:00 becomes 1 Apr 00:00.
+            endDate = endDate.AddDays(1);
             var ret = new List<IGraphDataPoint>();
 
             // GetHashCode on an enum returns its underlying integer, matching the stored
@@ -175,14 +175,15 @@ namespace Talmerex.PACS.Data
             }
 
             // Steps month by month from the start day, e.g. 15 Jan gives 15 Jan, 15 Feb, 15 Mar,
-            // matched by year and month only.
+            // matched by year and month only, up to the end date's month even when its day is
+            // earlier.
             var date = new DateTime(startDate.Year, startDate.Month, startDate.Day);
 
             var failedSeries = "Failed";
             var notClickedSeries = "NotClicked";
             var clickedSeries = "Clicked";
 
-            while (date < endDate)
+            while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
                 var summary = groupedSummaries.Where(X => X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month)).FirstOrDefault();
 

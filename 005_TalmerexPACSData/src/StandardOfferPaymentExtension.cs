@@ -140,9 +140,10 @@ namespace Talmerex.PACS.Data
             // each following month.
             var startMonthlyDate = new DateTime(startDate.Year, startDate.Month, startDate.Day);
             var statusName = "Completed";
-            // Loops while the cursor is before endDate; a range shorter than a month still yields
-            // one point.
-            while (startMonthlyDate < endDate)
+            // Loops while the cursor's month starts before endDate, so the end month gets its point
+            // even when its day is earlier than the start day; a range shorter than a month still
+            // yields one point.
+            while (new DateTime(startMonthlyDate.Year, startMonthlyDate.Month, 1) < endDate)
             {
                 // Matched on year and month only, since grouped dates sit on the 1st while the
                 // cursor keeps the start day.
@@ -187,7 +188,7 @@ namespace Talmerex.PACS.Data
             List<string> statusList = new List<string> { "BAG", "OFFERDETAIL", "CHECKOUT", "REVIEW", "PENDING", "PAYMENT_FAILED", "FAILED" };
             IGraphDataPoint status = null;
             double totalSum = 0.0;
-            while (startMonthlyDate < endDate)
+            while (new DateTime(startMonthlyDate.Year, startMonthlyDate.Month, 1) < endDate)
             {
                 var monthlyDetail = monthlySalesTotalDetail.FirstOrDefault(X => X.Date.Year.Equals(startMonthlyDate.Year) && X.Date.Month.Equals(startMonthlyDate.Month));
                 // A month with no rows gets a null value per status, which differs from the 0

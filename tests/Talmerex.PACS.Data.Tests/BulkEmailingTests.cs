@@ -97,6 +97,9 @@ public class BulkEmailingTests
             [.. Month(new(2024, 1, 1), 3, 75, 25), .. Month(new(2024, 2, 5), 0, 0, 0), .. Month(new(2024, 3, 1), 1, 50, 50)],
             read.Emailings.GetEmailingMonitoringChart(new DateTime(2024, 1, 5), new DateTime(2024, 3, 31), alpha)
                 .Cast<GraphDataPoint<DateTime, double>>().Select(p => (p.X, p.Y, p.Series)));
+        // An end day earlier than the start day still gives the end month its points.
+        Assert.Equal(Month(new(2024, 3, 1), 0, 0, 100), read.Emailings.GetEmailingMonitoringChart(new DateTime(2024, 1, 8), new DateTime(2024, 3, 5), alpha)
+            .Cast<GraphDataPoint<DateTime, double>>().Select(p => (p.X, p.Y, p.Series)).TakeLast(3));
         Assert.Empty(read.Emailings.GetEmailingMonitoringChart(new DateTime(2024, 5, 1), new DateTime(2024, 8, 31), alpha));
     }
 }

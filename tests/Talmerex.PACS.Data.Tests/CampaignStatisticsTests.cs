@@ -59,6 +59,9 @@ public class CampaignStatisticsTests
             [(new DateTime(2024, 1, 1), 1, "Alpha"), (new DateTime(2024, 2, 5), 0, "Alpha"), (new DateTime(2024, 3, 1), 4, "Alpha"),
              (new DateTime(2024, 1, 5), 0, "Beta"), (new DateTime(2024, 2, 5), 0, "Beta"), (new DateTime(2024, 3, 1), 1, "Beta")],
             Points(db.EC_EmailSentByCampaign.GetMonitoringChartDataMonthly(new DateTime(2024, 1, 5), new DateTime(2024, 3, 31))).OrderBy(p => p.Item3));
+        // An end day earlier than the start day still gives the end month its points.
+        Assert.Equal("01-01 Alpha=1 01-05 Beta=0 02-05 Alpha=0 02-05 Beta=0 03-01 Alpha=3 03-01 Beta=1",
+            ChartValues.Points(db.EC_EmailSentByCampaign.GetMonitoringChartDataMonthly(new DateTime(2024, 1, 5), new DateTime(2024, 3, 3))));
     }
 
     [Fact]
@@ -85,6 +88,7 @@ public class CampaignStatisticsTests
         Assert.Equal(
             [.. Day(new(2024, 3, 1), 3, 1, 3, 100), .. Day(new(2024, 4, 1), 0, 0, 0, 0), .. Day(new(2024, 5, 1), 1, 0, 0, 0)],
             Points(db.EC_EmailSentByCampaign.GetChartDataMonthly(new DateTime(2024, 3, 1), new DateTime(2024, 5, 31))));
+        Assert.Equal(Day(new(2024, 5, 1), 1, 0, 0, 0), Points(db.EC_EmailSentByCampaign.GetChartDataMonthly(new DateTime(2024, 3, 15), new DateTime(2024, 5, 2)))[^4..]);
         // Unlike the daily chart, a period without rows gives no points at all.
         Assert.Empty(db.EC_EmailSentByCampaign.GetChartDataMonthly(new DateTime(2024, 6, 1), new DateTime(2024, 7, 31)));
     }

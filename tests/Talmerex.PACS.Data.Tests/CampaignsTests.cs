@@ -125,4 +125,17 @@ public class CampaignsTests
 
         Assert.Equal(expected, campaign.EmailMarketingCondition.Evaluate(campaign, links));
     }
+
+    [Theory]
+    [InlineData(ConditionToSend.KeyRequestOnTarget)]
+    [InlineData(ConditionToSend.KeyRequestForProfitCenterLinked)]
+    public void OneConditionJudgesEachUserInTurnOnTheirOwnLinks(ConditionToSend condition)
+    {
+        var campaign = new EC_EmailMarketing { TargetProfitCentreId = 7, EmailMarketingCondition = new EC_EmailMarketingCondition { Condition = condition } };
+        campaign.EC_EmailMarketingSendToProfitCentre.Add(new EC_EmailMarketingSendToProfitCentre { ProfitCentreId = 7 });
+        List<EC_EmailLinkProfitCentre> User(LinkDataFrom linkFrom) => [new() { ProfitCentreId = 7, LinkFrom = linkFrom }];
+
+        Assert.Equal([true, false, true], new[] { User(LinkDataFrom.KeyRequest), User(LinkDataFrom.LeadChauds), User(LinkDataFrom.KeyRequest) }
+            .Select(user => campaign.EmailMarketingCondition.Evaluate(campaign, user)));
+    }
 }

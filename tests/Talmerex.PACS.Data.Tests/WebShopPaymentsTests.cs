@@ -50,6 +50,8 @@ public sealed class WebShopPaymentsTests : IDisposable
 
         var others = db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 5), Day(3, 20), false);
         Assert.Equal(new double?[] { 0, 26, 0 }, Points(others).Select(p => p.Y));
+        // An end day earlier than the start day still gives the end month its point.
+        Assert.Equal((Day(3, 1), (double?)8, "Completed"), Points(db.StandardOfferPayments.GetCompletedStatusChartData(Day(1, 15), Day(3, 10), true)).Last());
     }
 
     [Fact]
@@ -65,6 +67,8 @@ public sealed class WebShopPaymentsTests : IDisposable
         // Statuses match case-sensitively; a month with no row gives null rather than 0.
         Assert.Equal(statuses.Select(s => (Day(1, 1), (double?)(s == "PENDING" ? 15 : s == "FAILED" ? 2 : 0), s))
             .Concat(statuses.Select(s => (Day(2, 1), (double?)null, s))), points);
+        // An end day earlier than the start day still gives the end month its points.
+        Assert.Equal(14, db.StandardOfferPayments.GetNonCompletedStatusChartDataForStandard(Day(1, 11), Day(2, 5)).Count);
     }
 
     [Fact]
