@@ -54,6 +54,47 @@ namespace Talmerex.PACS.Data
                         mfaKeyInfoes = mfaKeyInfoes.OrderByDescending(x => x.Name);
                     }
                     break;
+                case MFASortBy.CreatedDate:
+                    if (orderBy == PACSSortOrderType.Asc)
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderBy(x => x.CreatedDate);
+                    }
+                    else
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderByDescending(x => x.CreatedDate);
+                    }
+                    break;
+                case MFASortBy.ExpiryDate:
+                    if (orderBy == PACSSortOrderType.Asc)
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderBy(x => x.ExpiryDate);
+                    }
+                    else
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderByDescending(x => x.ExpiryDate);
+                    }
+                    break;
+                case MFASortBy.ProviderName:
+                    if (orderBy == PACSSortOrderType.Asc)
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderBy(x => x.ProviderName);
+                    }
+                    else
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderByDescending(x => x.ProviderName);
+                    }
+                    break;
+                // Status is not mapped; the stored StatusEnum behind it is.
+                case MFASortBy.Status:
+                    if (orderBy == PACSSortOrderType.Asc)
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderBy(x => x.StatusEnum);
+                    }
+                    else
+                    {
+                        mfaKeyInfoes = mfaKeyInfoes.OrderByDescending(x => x.StatusEnum);
+                    }
+                    break;
                 // None and any unknown value sort by UpdatedDate and honour orderBy.
                 case MFASortBy.None:
                 case MFASortBy.UpdatedDate:

@@ -119,7 +119,9 @@ namespace Talmerex.PACS.Data
 
                     switch (filter.SearchFilterType)
                     {
+                        // A filter with no comparison keeps every row, so it is ignored.
                         case SearchFilterType.None:
+                            expr = Expression.Constant(true);
                             break;
                         case SearchFilterType.contains:
                             // The search text is split on the pipe character and on char 1; for

@@ -17,11 +17,12 @@ public class MfaKeysTests
     private void SeedKeys()
     {
         using var db = database.Open();
-        MFA_KeyInfo Key(string tag, Guid id, string name, int updated, int expiry) => new MFA_KeyInfo
+        MFA_KeyInfo Key(string tag, Guid id, string name, int updated, int expiry, int created, string provider, int status) => new MFA_KeyInfo
         {
             Id = id, Description = tag, Name = name, VGMFAKey = "mfa-" + tag, UpdatedDate = new DateTime(2024, 4, updated), ExpiryDate = new DateTime(2025, 1, expiry),
+            CreatedDate = new DateTime(2023, 1, created), ProviderName = provider, StatusEnum = status,
         };
-        db.MFA_KeyInfoes.AddRange(new[] { Key("A", Guid.NewGuid(), "2", 3, 1), Key("B", KeyB, "1", 1, 2), Key("C", Guid.NewGuid(), "3", 2, 3) });
+        db.MFA_KeyInfoes.AddRange(new[] { Key("A", Guid.NewGuid(), "2", 3, 1, 2, "p1", 2), Key("B", KeyB, "1", 1, 2, 3, "p3", 1), Key("C", Guid.NewGuid(), "3", 2, 3, 1, "p2", 0) });
         db.SaveChanges();
     }
 
@@ -42,9 +43,13 @@ public class MfaKeysTests
 
     [Theory]
     [InlineData(MFASortBy.Name, "BAC")]
-    // Every column but Name sorts by UpdatedDate.
-    [InlineData(MFASortBy.ExpiryDate, "BCA")]
-    public void KeysSortByNameOrElseByUpdateDate(MFASortBy sortBy, string ascending)
+    [InlineData(MFASortBy.CreatedDate, "CAB")]
+    [InlineData(MFASortBy.ExpiryDate, "ABC")]
+    [InlineData(MFASortBy.ProviderName, "ACB")]
+    [InlineData(MFASortBy.Status, "CBA")]
+    // None sorts by UpdatedDate.
+    [InlineData(MFASortBy.None, "BCA")]
+    public void KeysSortByTheChosenColumn(MFASortBy sortBy, string ascending)
     {
         SeedKeys();
 

@@ -79,6 +79,7 @@ public class SearchFilterRulesTests
     [InlineData("Id", "2", SearchFilterType.greaterthanorequal, "Beta,Gamma")]
     [InlineData("Day", "Monday", SearchFilterType.equals, "Alpha,Gamma")]
     [InlineData("Day", "5", SearchFilterType.equals, "Beta")]
+    [InlineData("Name", "Beta", SearchFilterType.None, "Alpha,Beta,Gamma")]
     public void EachFilterTypeSelectsTheMatchingRows(string by, string value, SearchFilterType type, string expected)
     {
         Assert.Equal(expected, Names(Rows().ApplyFilters(new List<SearchFilterList> { Filter(by, value, type) })));
