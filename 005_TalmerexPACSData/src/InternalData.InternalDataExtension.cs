@@ -43,26 +43,28 @@ namespace Talmerex.PACS.Data
             totalRecords = grouped.Count();
 
             // Convert.ToDateTime turns a null Data into DateTime.MinValue rather than null, so the
-            // success and failure checks always receive values; an unparsable non-null string
-            // throws here.
+            // success check always receives values; an unparsable non-null string throws here. The
+            // failure text gets null for a missing row, so a job with no error shows none.
             var result = grouped.Select(g => new BackgroundMonitor
                 {
                     Name = g.Key,
                     LastSuccess = ToHumanReadable(ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastUpdate"))?.Data)),
                     LastError = ToHumanReadable(ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastError"))?.Data)),
+                    LastSuccessTime = ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastUpdate"))?.Data),
+                    LastErrorTime = ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastError"))?.Data),
                     Duration = ParseDuration(g.FirstOrDefault(x => x.Id.EndsWith("Duration"))?.Data),
                     IsJobSuccessful = IsJobSuccessful(
                         Convert.ToDateTime(g.FirstOrDefault(x => x.Id.EndsWith("LastUpdate"))?.Data),
                         Convert.ToDateTime(g.FirstOrDefault(x => x.Id.EndsWith("LastError"))?.Data)
                     ),
                     LastFailureStatusText=GetLastFailureText(
-                        Convert.ToDateTime(g.FirstOrDefault(x => x.Id.EndsWith("LastUpdate"))?.Data),
-                        Convert.ToDateTime(g.FirstOrDefault(x => x.Id.EndsWith("LastError"))?.Data)
+                        ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastUpdate"))?.Data),
+                        ParseDate(g.FirstOrDefault(x => x.Id.EndsWith("LastError"))?.Data)
                     )
                 })
                 .AsQueryable();
-            // Ordering by LastSuccess or LastError compares the friendly text, not the time, so
-            // "Today at…" sorts alphabetically.
+            // LastSuccess and LastError sort by their times, not by the friendly text; a missing
+            // time sorts first.
             var sortedItems= SortBackgroundMonitors(result, sortBy, orderType);
 
             return sortedItems.Skip(skip).Take(take).ToList();
@@ -79,10 +81,10 @@ namespace Talmerex.PACS.Data
                     result = (orderType == PACSSortOrderType.Asc)? result.OrderBy(x => x.Name): result.OrderByDescending(x => x.Name); 
                     break;
                 case BackgroundMonitorSortBy.LastSuccess:
-                    result = (orderType == PACSSortOrderType.Asc) ? result.OrderBy(x => x.LastSuccess) : result.OrderByDescending(x => x.LastSuccess);
+                    result = (orderType == PACSSortOrderType.Asc) ? result.OrderBy(x => x.LastSuccessTime) : result.OrderByDescending(x => x.LastSuccessTime);
                     break;
                 case BackgroundMonitorSortBy.LastError:
-                    result = (orderType == PACSSortOrderType.Asc) ? result.OrderBy(x => x.LastError) : result.OrderByDescending(x => x.LastError);
+                    result = (orderType == PACSSortOrderType.Asc) ? result.OrderBy(x => x.LastErrorTime) : result.OrderByDescending(x => x.LastErrorTime);
                     break;
                 case BackgroundMonitorSortBy.Duration:
                     result = (orderType == PACSSortOrderType.Asc) ? result.OrderBy(x => x.Duration) : result.OrderByDescending(x => x.Duration);
@@ -162,7 +164,7 @@ namespace Talmerex.PACS.Data
 
             // 6. Older than this month
             if (dt.Year == now.Year) return dt.ToString("MMM dd 'at' hh:mm tt");
-            // Different year; also reached for DateTime.MinValue produced upstream.
+            // Different year.
             return dt.ToString("MMM dd, yyyy 'at' hh:mm tt");
         }
 

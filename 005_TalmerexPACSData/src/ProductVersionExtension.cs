@@ -109,7 +109,8 @@ namespace Talmerex.PACS.Data
             }
             catch (Exception)
             {
-                return pVersion;
+                // Null on any failure, never the highest stored version in place of the one asked for.
+                return null;
             }
         }
     }

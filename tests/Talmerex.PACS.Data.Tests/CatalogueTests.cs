@@ -99,6 +99,10 @@ public class CatalogueTests
             // 2.10 is the highest stored version (numeric order), so the new one joins its family.
             var stored = db.ProductVersions.Single(v => v.Version == "3.0");
             Assert.Equal((6, "pacs"), (stored.ProductFamilyId, stored.KeyGenIdentity));
+
+            // A refused insert gives null, not the highest stored version (3.0) in place of 4.0.
+            db.Database.ExecuteSqlCommand("CREATE TRIGGER Refuse BEFORE INSERT ON ProductVersion BEGIN SELECT RAISE(ABORT, 'refused'); END");
+            Assert.Null(db.ProductVersions.GetOrCreateProductVersionByIdentityName(db, "pacs", new Version(4, 0)));
         }
     }
 

@@ -61,12 +61,13 @@ public sealed class JobMonitorTests : IDisposable
 
     [Theory]
     [InlineData(BackgroundMonitorSortBy.Name, "ABC", "CBA")]
-    [InlineData(BackgroundMonitorSortBy.LastSuccess, "CBA", "ABC")]
-    [InlineData(BackgroundMonitorSortBy.LastError, "ACB", "BCA")]
+    // The times sort by their value (a missing one first), the texts alphabetically.
+    [InlineData(BackgroundMonitorSortBy.LastSuccess, "CAB", "BAC")]
+    [InlineData(BackgroundMonitorSortBy.LastError, "BCA", "ACB")]
     [InlineData(BackgroundMonitorSortBy.Duration, "BCA", "ACB")]
     [InlineData(BackgroundMonitorSortBy.LastFailureStatusText, "BAC", "CAB")]
     [InlineData((BackgroundMonitorSortBy)9, "CBA", "CBA")]
-    public void JobsSortOnTheShownTexts(BackgroundMonitorSortBy sortBy, string ascending, string descending)
+    public void JobsSortOnEachColumn(BackgroundMonitorSortBy sortBy, string ascending, string descending)
     {
         SeedJobs();
 
