@@ -185,8 +185,11 @@ namespace Talmerex.PACS.Data
                     $"{lastSecondYear.Month}/{lastSecondYear.Year}-{DateTime.Now.AddMonths(-12).Month}/{DateTime.Now.AddMonths(-12).Year} : {keyLicenseInfoPreviousYear}";
                 returnValue.PreviousYearInfo = previousYearInfo;
                 // The change is (current - previous) / previous, as a fraction. For example, 150
-                // now against 100 before gives 0.5, shown as "50%".
-                returnValue.Percentage = DoubleToPercentageString((keyLicenseInfoCurrentYear - keyLicenseInfoPreviousYear) / (double)keyLicenseInfoPreviousYear);
+                // now against 100 before gives 0.5, shown as "50%". With none before, it is "0%"
+                // when there are none now either, and "N/A" otherwise.
+                returnValue.Percentage = keyLicenseInfoPreviousYear == 0
+                    ? (keyLicenseInfoCurrentYear == 0 ? "0%" : "N/A")
+                    : DoubleToPercentageString((keyLicenseInfoCurrentYear - keyLicenseInfoPreviousYear) / (double)keyLicenseInfoPreviousYear);
             }
             catch (Exception)
             {
@@ -217,9 +220,9 @@ namespace Talmerex.PACS.Data
         /// <returns>The data points.</returns>
         public static List<IGraphDataPoint> GetChartData(this DbSet<KeyLicenceInfo> keyLicenseInfoes, DateTime startDate, DateTime endDate, int? productFamilyId, int? profitCentreId)
         {
-            // Moves the end to 23:59 of the same day so requests made during the final day still
-            // pass the <= endDate filter. A midnight end value becomes 23:59 that day.
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            // Moves the end to midnight of the next day so requests made during the whole final
+            // day still pass the < endDate filter.
+            endDate = endDate.AddDays(1);
             var graphDataPoints = new List<IGraphDataPoint>();
             int installed = (int)Models.KeyLicenseStatus.Installed,
                 pending = (int)Models.KeyLicenseStatus.Pending,
@@ -234,7 +237,7 @@ namespace Talmerex.PACS.Data
 
             var keyLicenseInfoList = keyLicenseInfoes.Where(
                 license => license.RequestDate >= startDate &&
-                license.RequestDate <= endDate &&
+                license.RequestDate < endDate &&
                 license.IsDeleted == false &&
                 license.PACSLicenseTypeEnum != internalLicenseType &&
                 statuses.Contains(license.StatusEnum)
@@ -273,10 +276,11 @@ namespace Talmerex.PACS.Data
             var pendingDataSet = "Pending";
             var approvedDownloadedDataSet = "Approved & Downloaded";
             var revokedRejectedDataSet = "Revoked & Rejected";
-            // Makes one step per calendar month from startDate until endDate is passed, adding
-            // four points per month that share one date. Months without data get zero counts.
-            // Their date keeps startDate's day, while months with data use day 1.
-            while (date < endDate)
+            // Makes one step per calendar month from startDate while the month begins before
+            // endDate, so the last month counts even when endDate's day is earlier than
+            // startDate's. Each month adds four points that share one date. Months without data
+            // get zero counts. Their date keeps startDate's day, while months with data use day 1.
+            while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
                 // Matches on year and month only, because the database keys are always the first
                 // of the month but the loop date carries startDate's day.

@@ -77,11 +77,11 @@ namespace Talmerex.PACS.Data
 
         public static List<IGraphDataPoint> GetGlobalLeadChartData(this DbSet<Lead> leads, DateTime startDate, DateTime endDate, int? productFamilyId, int? profitCentreId)
         {
-            // Moves the end to 23:59 of the given day so the whole last day is included. For
-            // example, 31 Mar 00:00 becomes 31 Mar 23:59.
-            endDate = endDate.AddDays(1).AddMinutes(-1);
+            // Moves the end to midnight of the next day so the whole last day is included. For
+            // example, 31 Mar 00:00 becomes 1 Apr 00:00, which is excluded.
+            endDate = endDate.AddDays(1);
             var myCollection = new List<IGraphDataPoint>();
-            IQueryable<Lead> query = leads.Where(lead => lead.RequestDate >= startDate && lead.RequestDate <= endDate && lead.LeadTypeId.HasValue && lead.IsDeleted == false);
+            IQueryable<Lead> query = leads.Where(lead => lead.RequestDate >= startDate && lead.RequestDate < endDate && lead.LeadTypeId.HasValue && lead.IsDeleted == false);
 
             if (productFamilyId.HasValue && productFamilyId.Value > 0)
             {
@@ -118,10 +118,10 @@ namespace Talmerex.PACS.Data
             string leadsFroidsDataKey = "Leads Froids";
             string leadOtherKey = "Other";
 
-            // Steps one month at a time from the start day and looks each month up by year and
-            // month. Start 15 Jan and end 31 Mar visit 15 Jan, 15 Feb and 15 Mar, giving 3 months
-            // × 3 series = 9 points.
-            while (date < endDate)
+            // Steps one month at a time from the start day, while the month begins before the
+            // end, and looks each month up by year and month. Start 15 Jan and end 31 Mar (or
+            // 10 Mar) visit 15 Jan, 15 Feb and 15 Mar, giving 3 months × 3 series = 9 points.
+            while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
                 var data = groupingResult.FirstOrDefault(X => X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month));
                 if (data == null)
@@ -157,12 +157,13 @@ namespace Talmerex.PACS.Data
         public static LeadsChaudsMonitoringModel GetStatisticLeadChauds(this DbSet<Lead> leads, List<ProductFamily> productFamilies, List<ProfitCentre> profitCentres, int? productFamilyId, int? profitCentreId, DateTime startDate, DateTime endDate)
         {
             // The previous period has the same length in days as the current one and ends where
-            // that shift lands. For start 1 Jan and end 31 Mar in a non-leap year, Days is 89. The
-            // previous window then runs from 4 Oct to 1 Jan 23:59.
-            int Days = endDate.Subtract(startDate).Days;
+            // the current one starts. Each window ends at midnight after its last day, excluded.
+            // For start 1 Jan and end 31 Mar in a non-leap year, Days is 90. The previous window
+            // then runs from 3 Oct to 31 Dec.
+            int Days = endDate.Subtract(startDate).Days + 1;
             DateTime startDateLast1Year = startDate;
             DateTime startDateLast2ndYear = startDateLast1Year.AddDays(-Days);
-            DateTime endDateLast1Year = endDate.AddDays(1).AddMinutes(-1);
+            DateTime endDateLast1Year = endDate.AddDays(1);
             DateTime endDateLast2ndYear = endDateLast1Year.AddDays(-Days);
 
             LeadsChaudsMonitoringModel leadsChaudsMonitoringModel = new LeadsChaudsMonitoringModel();
@@ -171,9 +172,10 @@ namespace Talmerex.PACS.Data
             List<IGraphDataPoint> dataPoints = new List<IGraphDataPoint>();
             List<ProfitCentre> pc = new List<ProfitCentre>();
 
-            // A single query covers both periods and keeps only hot leads. Each month group is
-            // split into the two windows below.
-            IQueryable<Lead> query = leads.Where(lead => lead.LeadTypeId.HasValue && LeadChaudCategory.Contains(lead.LeadType.CategoryEnum) && lead.CountryId.HasValue && lead.Country.PotentialBusiness.ToLower() == elevé && lead.IsDeleted == false && lead.RequestDate >= startDateLast2ndYear && lead.RequestDate <= endDateLast1Year);
+            // A single query covers both periods and keeps only hot leads whose lead type has a
+            // profit centre, which the breakdown reads. Each month group is split into the two
+            // windows below.
+            IQueryable<Lead> query = leads.Where(lead => lead.LeadTypeId.HasValue && lead.LeadType.ProfitCentreId.HasValue && LeadChaudCategory.Contains(lead.LeadType.CategoryEnum) && lead.CountryId.HasValue && lead.Country.PotentialBusiness.ToLower() == elevé && lead.IsDeleted == false && lead.RequestDate >= startDateLast2ndYear && lead.RequestDate < endDateLast1Year);
             if (productFamilyId.HasValue && productFamilyId.Value > 0)
             {
                 query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentre.ProductFamilyId == productFamilyId.Value);
@@ -190,8 +192,8 @@ namespace Talmerex.PACS.Data
                 .Select(s => new
                 {
                     Date = s.Key,
-                    LeadsChaudsLast1Year = s.Where(x => x.RequestDate > startDateLast1Year && x.RequestDate < endDateLast1Year),
-                    LeadsChaudsLast2ndYear = s.Where(x => x.RequestDate > startDateLast2ndYear && x.RequestDate < endDateLast2ndYear)
+                    LeadsChaudsLast1Year = s.Where(x => x.RequestDate >= startDateLast1Year && x.RequestDate < endDateLast1Year),
+                    LeadsChaudsLast2ndYear = s.Where(x => x.RequestDate >= startDateLast2ndYear && x.RequestDate < endDateLast2ndYear)
 
                 }).OrderBy(x => x.Date).ToList();
 
@@ -203,7 +205,9 @@ namespace Talmerex.PACS.Data
             DateTime date = new DateTime(startDateLast1Year.Year, startDateLast1Year.Month, startDateLast1Year.Day);
             IGraphDataPoint newDataPoint = null;
             int count = 0;
-            while (date < endDateLast1Year)
+            // One step per month while the month begins before the end, so the last month
+            // counts even when the end day is earlier than the start day.
+            while (new DateTime(date.Year, date.Month, 1) < endDateLast1Year)
             {
                 var item = groupingResult.FirstOrDefault(X => X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month));
                 // With no family chosen, there is one series per product family. With a family
@@ -259,7 +263,7 @@ namespace Talmerex.PACS.Data
             // The second pass only builds previous-period totals and adds no graph points.
             date = new DateTime(startDateLast2ndYear.Year, startDateLast2ndYear.Month, startDateLast2ndYear.Day);
             count = 0;
-            while (date < endDateLast2ndYear)
+            while (new DateTime(date.Year, date.Month, 1) < endDateLast2ndYear)
             {
                 var item = groupingResult.FirstOrDefault(X => X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month));
                 if (productFamilyId.HasValue == false || productFamilyId.Value == 0)

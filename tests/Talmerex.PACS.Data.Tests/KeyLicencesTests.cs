@@ -150,6 +150,8 @@ public class KeyLicencesTests
         Assert.Equal("01-01 Installed=2 01-01 Pending=1 01-01 Approved & Downloaded=0 01-01 Revoked & Rejected=0 "
             + "02-10 Installed=0 02-10 Pending=0 02-10 Approved & Downloaded=0 02-10 Revoked & Rejected=0 "
             + "03-01 Installed=0 03-01 Pending=0 03-01 Approved & Downloaded=2 03-01 Revoked & Rejected=2", Points(points));
+        // An end day earlier than the start day still gives the last month.
+        Assert.EndsWith("03-01 Approved & Downloaded=2 03-01 Revoked & Rejected=1", Points(db.KeyLicenceInfoes.GetChartData(At("2024-01-10"), At("2024-03-04"), null, null)));
     }
 
     [Theory]

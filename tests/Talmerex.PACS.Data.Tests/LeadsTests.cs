@@ -51,6 +51,7 @@ public class LeadsTests
                 NewLead("2024-01-31 18:00", survey, high),  // other
                 NewLead("2024-02-12", demo, high, deleted: true),
                 NewLead("2024-02-13", null, high),          // no lead type
+                NewLead("2024-03-05", survey, high),
                 NewLead("2024-03-31 23:30", demo, low),     // the whole last day counts
                 NewLead("2024-04-01", demo, high),
             });
@@ -63,7 +64,9 @@ public class LeadsTests
         // A month with leads is dated on its first day, a month without on the start's day.
         Assert.Equal("01-01 Leads Chauds=1 01-01 Leads Froids=1 01-01 Other=1 "
             + "02-15 Leads Chauds=0 02-15 Leads Froids=0 02-15 Other=0 "
-            + "03-01 Leads Chauds=0 03-01 Leads Froids=1 03-01 Other=0", Points(points));
+            + "03-01 Leads Chauds=0 03-01 Leads Froids=1 03-01 Other=1", Points(points));
+        // An end day earlier than the start day still gives the last month.
+        Assert.EndsWith("03-01 Leads Chauds=0 03-01 Leads Froids=0 03-01 Other=1", Points(read.Leads.GetGlobalLeadChartData(At("2024-01-15"), At("2024-03-10"), null, null)));
     }
 
     [Theory]
@@ -116,7 +119,10 @@ public class LeadsTests
     // One centre chosen: every centre of the family still has its series.
     [InlineData(1, 2, "01-01 Centre 1=0 01-01 Centre 2=0 02-01 Centre 1=0 02-01 Centre 2=1 03-01 Centre 1=0 03-01 Centre 2=0",
         "Centre 1: 0 against 0 = 0% | Centre 2: 1 against 0 = N/A")]
-    public void StatisticLeadChaudsComparesEachSeriesWithThePreviousPeriod(int family, int centre, string points, string totals)
+    // An end day earlier than the start day: March still counts, and so does January of the previous period (26 Nov to 14 Jan).
+    [InlineData(0, 0, "01-01 Family 1=0 01-01 Family 2=0 02-01 Family 1=1 02-01 Family 2=0 03-01 Family 1=0 03-01 Family 2=1",
+        "Family 1: 1 against 1 = 0% | Family 2: 1 against 0 = N/A", "2023-01-15", "2023-03-05")]
+    public void StatisticLeadChaudsComparesEachSeriesWithThePreviousPeriod(int family, int centre, string points, string totals, string start = "2023-01-01", string end = "2023-03-31")
     {
         List<ProductFamily> families;
         List<ProfitCentre> centres;
@@ -132,14 +138,15 @@ public class LeadsTests
                 NewLead("2023-02-05", seeded.Types[1], france),
                 NewLead("2023-03-03", seeded.Types[2], france),
                 NewLead("2023-02-06", seeded.Types[0], spain),    // cold
-                NewLead("2022-11-10", seeded.Types[0], france),   // previous period: 4 Oct 2022 to 1 Jan 2023 23:59
+                NewLead("2023-02-07", Hot(), france),             // no profit centre: in no series
+                NewLead("2022-11-10", seeded.Types[0], france),   // previous period: 3 Oct to 31 Dec 2022
                 NewLead("2022-10-01", seeded.Types[0], france),   // before it
             });
             db.SaveChanges();
         }
 
         using var read = database.Open();
-        var model = read.Leads.GetStatisticLeadChauds(families, centres, family, centre, At("2023-01-01"), At("2023-03-31"));
+        var model = read.Leads.GetStatisticLeadChauds(families, centres, family, centre, At(start), At(end));
 
         Assert.Equal(points, Points(model.MonitoringGraph.DataPoints));
         Assert.Equal(totals, string.Join(" | ", model.LeadsChaudsMonitoringInfo.Select(i => $"{i.Name}: {i.Last1year} against {i.Last2ndYear} = {i.Percentage}")));
