@@ -51,7 +51,7 @@ namespace Talmerex.VisualExpert.Engine
                 }
                 catch (Exception ex)
                 {
-                    VETraceHelper.WriteException(ex: ex);
+                    VETraceHelper.WriteException(ex);
                 }
             });
         }
@@ -109,12 +109,12 @@ namespace Talmerex.VisualExpert.Engine
                 {
                     Execute("UPDATE NotificationEmail SET SentDate = @date, LastError = NULL WHERE Id = @id",
                         ("@date", DateTime.UtcNow.ToString(DateFormat)), ("@id", id));
-                    VETraceHelper.Write(s: $"Notification e-mail {id} sent.");
+                    VETraceHelper.Write($"Notification e-mail {id} sent.");
                 }
                 else
                 {
                     Execute("UPDATE NotificationEmail SET LastError = @error WHERE Id = @id", ("@error", error), ("@id", id));
-                    VETraceHelper.Write(s: $"Notification e-mail {id} not sent: {error}");
+                    VETraceHelper.Write($"Notification e-mail {id} not sent: {error}");
                 }
             }
         }

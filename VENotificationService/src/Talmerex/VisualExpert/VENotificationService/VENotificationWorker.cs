@@ -12,7 +12,6 @@ using Talmerex.VisualExpert.Engine.Config;
 using Talmerex.VisualExpert.Engine.Tools;
 
 namespace Talmerex.VisualExpert.VENotificationService
-
 {
     /// <summary>
     /// Polls at a fixed interval and sends pending notification e-mails through the background
@@ -60,40 +59,40 @@ namespace Talmerex.VisualExpert.VENotificationService
 
                 if (!File.Exists(LogFile))
                 {
-                    using (File.Create(path: LogFile))
+                    using (File.Create(LogFile))
                     {
                     }
 
                     // File security is only applied when this call created the file. A file that
                     // already existed keeps its permissions.
-                    VEFileSystemHelper.SetFileSecurity(filePath: LogFile);
+                    VEFileSystemHelper.SetFileSecurity(LogFile);
                 }
 
-                VETraceHelper.SetLogFile(value: LogFile);
-                _logger.LogInformation(message: "Trace log initialized: {LogFile}", LogFile);
+                VETraceHelper.SetLogFile(LogFile);
+                _logger.LogInformation("Trace log initialized: {LogFile}", LogFile);
                 try
                 {
                     // Without master database settings, Engine stays null and every tick is
                     // skipped with a warning instead of failing.
                     if (VEDBConfig.HasMasterDatabaseConfig)
                     {
-                        Engine = VEEngine.GetBackGroundEngine(cnxString: VEDBConfig.MasterDatabaseCS);
-                        _logger.LogInformation(message: "Background engine initialized.");
+                        Engine = VEEngine.GetBackGroundEngine(VEDBConfig.MasterDatabaseCS);
+                        _logger.LogInformation("Background engine initialized.");
                     }
                     else
                     {
-                        _logger.LogWarning(message: "Master database config is not available.");
+                        _logger.LogWarning("Master database config is not available.");
                     }
                 }
                 catch (Exception ex)
                 {
-                    LogException(ex: ex);
+                    LogException(ex);
                 }
             }
             catch (Exception ex)
             {
                 // A failure here leaves Engine null, and the worker still starts.
-                LogException(ex: ex);
+                LogException(ex);
             }
 
             // Any LogException call made before this point runs while the EventLog has no source.
@@ -104,7 +103,7 @@ namespace Talmerex.VisualExpert.VENotificationService
             }
             catch (Exception ex)
             {
-                LogException(ex: ex);
+                LogException(ex);
 
                 try
                 {
@@ -122,25 +121,25 @@ namespace Talmerex.VisualExpert.VENotificationService
 
         protected override async Task ExecuteAsync(CancellationToken stoppingToken)
         {
-            _logger.LogInformation(message: "VENotificationWorker started.");
+            _logger.LogInformation("VENotificationWorker started.");
 
             // The first tick fires one period after start, not immediately. With the default of
             // 15, the first send happens about 15 seconds after start.
-            using var timer = new PeriodicTimer(period: TimeSpan.FromSeconds(value: PollIntervalSeconds));
+            using var timer = new PeriodicTimer(TimeSpan.FromSeconds(PollIntervalSeconds));
 
             try
             {
-                while (!stoppingToken.IsCancellationRequested && await timer.WaitForNextTickAsync(cancellationToken: stoppingToken))
+                while (!stoppingToken.IsCancellationRequested && await timer.WaitForNextTickAsync(stoppingToken))
                 {
                     try
                     {
-                        await ProcessNotificationsAsync(cancellationToken: stoppingToken);
+                        await ProcessNotificationsAsync(stoppingToken);
                     }
                     catch (Exception ex)
                     {
                         // A failure in one pass is logged, and the loop continues with the next
                         // tick.
-                        LogException(ex: ex);
+                        LogException(ex);
 
                         try
                         {
@@ -154,11 +153,11 @@ namespace Talmerex.VisualExpert.VENotificationService
             }
             catch (OperationCanceledException)
             {
-                _logger.LogInformation(message: "VENotificationWorker stopping.");
+                _logger.LogInformation("VENotificationWorker stopping.");
             }
             catch (Exception ex)
             {
-                LogException(ex: ex);
+                LogException(ex);
 
                 try
                 {
@@ -170,7 +169,7 @@ namespace Talmerex.VisualExpert.VENotificationService
 
                 // Any other failure of the loop ends the process with exit code 1, so the service
                 // does not stay running without polling.
-                Environment.Exit(exitCode: 1);
+                Environment.Exit(1);
             }
         }
 
@@ -178,7 +177,7 @@ namespace Talmerex.VisualExpert.VENotificationService
         {
             if (Engine == null)
             {
-                _logger.LogWarning(message: "Engine is null. Notification processing skipped.");
+                _logger.LogWarning("Engine is null. Notification processing skipped.");
                 return;
             }
 
@@ -187,7 +186,7 @@ namespace Talmerex.VisualExpert.VENotificationService
 
         private void WriteLog(string message, bool inEventlog = false)
         {
-            VETraceHelper.Write(s: message);
+            VETraceHelper.Write(message);
 
             if (inEventlog)
             {
@@ -208,7 +207,7 @@ namespace Talmerex.VisualExpert.VENotificationService
 
             try
             {
-                VETraceHelper.WriteException(ex: ex);
+                VETraceHelper.WriteException(ex);
                 _eventLog.WriteEntry(string.Format(
                         "More information in Log:{0}\n\rMessage: {1}\n\rStackTrace:\n\r{2}",
                         VETraceHelper.LogFile,

@@ -18,7 +18,7 @@ namespace Talmerex.VisualExpert.Engine.Tools
         /// Appends a timestamped line to the log file; does nothing before SetLogFile. Never throws:
         /// a line that cannot be written is lost.
         /// </summary>
-        public static void Write(string s)
+        public static void Write(string message)
         {
             if (string.IsNullOrEmpty(LogFile))
             {
@@ -29,7 +29,7 @@ namespace Talmerex.VisualExpert.Engine.Tools
             {
                 try
                 {
-                    File.AppendAllText(LogFile, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {s}{Environment.NewLine}");
+                    File.AppendAllText(LogFile, $"{DateTime.Now:yyyy-MM-dd HH:mm:ss.fff} {message}{Environment.NewLine}");
                 }
                 catch (IOException)
                 {
