@@ -185,9 +185,9 @@ namespace Talmerex.PACS.Tracking.Client
             // no workflow is started.
             if (FileHelper.DirectoryExists(this.PathSystem.EventsFolder.FullName))
             {
-                string ext = FileHelper.JsonSerialize(info);
+                string json = FileHelper.JsonSerialize(info);
 
-                if (string.IsNullOrEmpty(ext))
+                if (string.IsNullOrEmpty(json))
                 {
                     return;
                 }
