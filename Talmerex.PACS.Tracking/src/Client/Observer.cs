@@ -312,13 +312,13 @@ namespace Talmerex.PACS.Tracking.Client
                     // Read and sort tracking info files from oldest to newest
                     if (FileHelper.DirectoryExists(PathSystem.EventsFolder.FullName))
                     {
-                        FileInfo[] dtfiles = FileHelper.GetFiles(PathSystem.EventsFolder, "*." + "TI");
+                        FileInfo[] eventFiles = FileHelper.GetFiles(PathSystem.EventsFolder, "*." + "TI");
 
-                        List<FileInfo> dfiles = dtfiles != null ? new List<FileInfo>(dtfiles) : new List<FileInfo>();
+                        List<FileInfo> sortedFiles = eventFiles != null ? new List<FileInfo>(eventFiles) : new List<FileInfo>();
 
                         // Files are sorted oldest first, but pushing them onto the stack means
                         // Send uploads the newest file first.
-                        dfiles.Sort(delegate(FileInfo X, FileInfo Y) { return X.CreationTime.CompareTo(Y.CreationTime); });
+                        sortedFiles.Sort(delegate(FileInfo X, FileInfo Y) { return X.CreationTime.CompareTo(Y.CreationTime); });
 
                         // The files are read anew on each run, so what an earlier run pushed is dropped.
                         lock (ObserverLocker)
@@ -326,7 +326,7 @@ namespace Talmerex.PACS.Tracking.Client
                             _infos.Clear();
                         }
 
-                        foreach (FileInfo f in dfiles)
+                        foreach (FileInfo f in sortedFiles)
                         {
                             // Check if cancel is requested
                             if (CancelToken.IsRequested())
