@@ -117,7 +117,7 @@ namespace Talmerex.PACS.Tracking.Client.Common
             List<CommonAce> implicitAllowObjectDacl = new List<CommonAce>();
             foreach (CommonAce ace in descriptor.DiscretionaryAcl)
             {
-                if (((int)ace.AceFlags & (int)AceFlags.Inherited) == (int)AceFlags.Inherited)
+                if ((ace.AceFlags & AceFlags.Inherited) == AceFlags.Inherited)
                 {
                     inheritedDacl.Add(ace);
                     continue;
