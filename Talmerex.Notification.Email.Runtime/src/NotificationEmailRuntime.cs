@@ -39,9 +39,9 @@ public class NotificationEmailRuntime
 
         // The tokens are serialized to JSON and encrypted before going into the Basic
         // Authorization header.
-        var jsonAuthorizationTokens = EncryptionHelper.EncryptFIPSCompliance(JsonConvert.SerializeObject(authorizationTokens));
+        var encryptedAuthorizationTokens = EncryptionHelper.EncryptFIPSCompliance(JsonConvert.SerializeObject(authorizationTokens));
 
-        client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", $"{jsonAuthorizationTokens}");
+        client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Basic", $"{encryptedAuthorizationTokens}");
 
         requestId = Guid.NewGuid();
 
