@@ -1,4 +1,4 @@
-// Stand-in: replaces the vendor's notification e-mail API used by 002 NotificationEmailRuntime (POST api/email/sendemail).
+// Stand-in: replaces the vendor's notification e-mail API used by NotificationEmailRuntime (POST api/email/sendemail).
 using System.Net.Mail;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -15,7 +15,7 @@ public static class EmailRoutes
     /// <summary>
     /// Writes each accepted e-mail as {id}.eml into STANDIN_OUTBOX_DIR (default {STANDIN_DATA_DIR}/outbox) and logs the
     /// requests under {STANDIN_DATA_DIR}/Logs. Answers 401 unless the Basic token's SecretKeyApi equals
-    /// STANDIN_SECRET_KEY_API (default: the key built into 002 NotificationEmailRuntime).
+    /// STANDIN_SECRET_KEY_API (default: the key built into NotificationEmailRuntime).
     /// </summary>
     public static void MapEmailRoutes(this WebApplication app)
     {

@@ -1,4 +1,4 @@
-// Stand-in: replaces the vendor's PACS licence server used by 004 PACSHelper (POST api/licenseapi/getlicense); it always refuses.
+// Stand-in: replaces the vendor's PACS licence server used by PACSHelper (POST api/licenseapi/getlicense); it always refuses.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 

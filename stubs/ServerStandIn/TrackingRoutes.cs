@@ -1,4 +1,4 @@
-// Stand-in: replaces the vendor's tracking service used by 003 PACSTracking (api/Support, api/Computer, api/Obs).
+// Stand-in: replaces the vendor's tracking service used by the tracking client Observer (api/Support, api/Computer, api/Obs).
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
 
