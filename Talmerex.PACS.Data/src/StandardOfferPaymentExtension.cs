@@ -29,9 +29,9 @@ namespace Talmerex.PACS.Data
         /// Public entry that sorts and pages a caller-supplied query; the DbSet receiver is not
         /// used, only the query passed in.
         /// </summary>
-        public static IQueryable<StandardOfferPayment> SortStandardOfferPayment(this DbSet<StandardOfferPayment> standardOfferPayment, IQueryable<StandardOfferPayment> trackClients, int skip, int take, StandardOfferPaymentSortBy sortBy, PACSSortOrderType orderBy)
+        public static IQueryable<StandardOfferPayment> SortStandardOfferPayment(this DbSet<StandardOfferPayment> standardOfferPayment, IQueryable<StandardOfferPayment> standardOfferPayments, int skip, int take, StandardOfferPaymentSortBy sortBy, PACSSortOrderType orderBy)
         {
-            return SortStandardOfferPayment(trackClients, skip, take, sortBy, orderBy);
+            return SortStandardOfferPayment(standardOfferPayments, skip, take, sortBy, orderBy);
         }
 
         /// <summary>
