@@ -23,13 +23,13 @@ namespace Talmerex.PACS.Data
         /// <returns></returns>
         public static List<Software> GetAll(this DbSet<Software> software, int skip, int take, SoftwareSortBy sortBy, PACSSortOrderType orderType, out int totalRecords)
         {
-            IQueryable<Software> sellSoftware = software.Select(sf => sf);
+            IQueryable<Software> query = software.Select(sf => sf);
 
             // The total is taken before paging, so it covers all software.
-            totalRecords = sellSoftware.Count();
-            sellSoftware = SortSoftware(sellSoftware, skip, take, sortBy, orderType);
+            totalRecords = query.Count();
+            query = SortSoftware(query, skip, take, sortBy, orderType);
 
-            return sellSoftware.ToList();
+            return query.ToList();
         }
 
         /// <summary>
