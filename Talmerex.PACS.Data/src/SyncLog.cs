@@ -92,54 +92,54 @@ namespace Talmerex.PACS.Data
         /// <summary>
         /// Define main contact but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Contact id value could be null or non valid
+        /// <param name="contactId">Contact id value could be null or non valid
         /// </param>
-        public void DefineMainContact(int? nullable, bool p)
+        public void DefineMainContact(int? contactId, bool p)
         {
         }
 
         /// <summary>
         /// Define deal but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Deal id value could be null or non valid
+        /// <param name="dealId">Deal id value could be null or non valid
         /// </param>
-        public void DefineDeal(int? nullable, bool p)
+        public void DefineDeal(int? dealId, bool p)
         {
         }
 
         /// <summary>
         /// Define technical contact but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Contact id value could be null or non valid
+        /// <param name="contactId">Contact id value could be null or non valid
         /// </param>
-        public void DefineTechnicalContact(int? nullable)
+        public void DefineTechnicalContact(int? contactId)
         {
         }
 
         /// <summary>
         /// Define delivery contact but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Contact id value could be null or non valid
+        /// <param name="contactId">Contact id value could be null or non valid
         /// </param>
-        public void DefineDeliveryContact(int? nullable)
+        public void DefineDeliveryContact(int? contactId)
         {
         }
 
         /// <summary>
         /// Define legal contact but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Contact id value could be null or non valid
+        /// <param name="contactId">Contact id value could be null or non valid
         /// </param>
-        public void DefineLegalContact(int? nullable)
+        public void DefineLegalContact(int? contactId)
         {
         }
 
         /// <summary>
         /// Define main contact but don't throw anything.
         /// </summary>
-        /// <param name="nullable">Contact id value could be null or non valid
+        /// <param name="contactId">Contact id value could be null or non valid
         /// </param>
-        public void DefineMainContact(int? nullable)
+        public void DefineMainContact(int? contactId)
         {
         }
 
