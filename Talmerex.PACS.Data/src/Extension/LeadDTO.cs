@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text;
 
 namespace Talmerex.PACS.Data.Extension
@@ -336,7 +335,6 @@ namespace Talmerex.PACS.Data.Extension
         /// </summary>
         public static explicit operator string(LeadDTO request)
         {
-            StringWriter stringwriter = new StringWriter();
             try
             {
                 StringBuilder stringBuilder = new StringBuilder();
