@@ -70,7 +70,7 @@ namespace Talmerex.PACS.Data
         {
             get
             {
-                if (StatusEnum == 1)
+                if (StatusEnum == (int)EmailMarketingStatus.Active)
                 {
                     return true;
                 }

@@ -20,10 +20,8 @@ namespace Talmerex.PACS.Data
         /// <returns>List of emails sent for the similar Email Id.</returns>
         public static List<EC_EmailSentByCampaign> GetSentCampaignByEmailId(this DbSet<EC_EmailSentByCampaign> emailSent, Guid emailId)
         {
-            // Status codes as used throughout this class: 1 is waiting to send, 2 is failed, 3 is
-            // success.
-            var successStatus = 3;
-            var failedStatus = 2;
+            var successStatus = (int)CampaignEmailStatus.Success;
+            var failedStatus = (int)CampaignEmailStatus.Failed;
 
             // Rows with no status are left out. The list is ordered newest execution first.
             var emailSentDb = emailSent.Where(es =>
@@ -63,7 +61,7 @@ namespace Talmerex.PACS.Data
             endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
-            var successStatusEnum = 3;
+            var successStatusEnum = (int)CampaignEmailStatus.Success;
 
             // Only successful rows created strictly between the start date and the widened end
             // date are grouped, by calendar day and profit centre display name.
@@ -143,7 +141,7 @@ namespace Talmerex.PACS.Data
             endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
-            var successStatusEnum = 3;
+            var successStatusEnum = (int)CampaignEmailStatus.Success;
 
             // Groups by the first day of the creation month plus profit centre. For example, any
             // row created in a given March falls under March 1st at 00:00.
@@ -223,8 +221,8 @@ namespace Talmerex.PACS.Data
         {
             endDate = endDate.AddDays(1);
 
-            int successStatusEnum = 3;
-            int failedStatusEnum = 2;
+            int successStatusEnum = (int)CampaignEmailStatus.Success;
+            int failedStatusEnum = (int)CampaignEmailStatus.Failed;
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
 
@@ -308,8 +306,8 @@ namespace Talmerex.PACS.Data
 
             endDate = endDate.AddDays(1);
 
-            int successStatusEnum = 3;
-            int failedStatusEnum = 2;
+            int successStatusEnum = (int)CampaignEmailStatus.Success;
+            int failedStatusEnum = (int)CampaignEmailStatus.Failed;
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
 
@@ -408,7 +406,7 @@ namespace Talmerex.PACS.Data
         /// <returns>List of email sent by campaign to be sent.</returns>
         public static List<EC_EmailSentByCampaign> GetToSendEmail(this DbSet<EC_EmailSentByCampaign> emailToSend, int takeItems)
         {
-            var waitingSendingEnum = 1;
+            var waitingSendingEnum = (int)CampaignEmailStatus.WaitingSending;
             // Picks rows still waiting, not yet sent, whose execution time has passed.
             // ExecutionDate is compared against UTC now, so it is treated as UTC.
             var lstToSendDb = emailToSend.Where(lstToSend => (lstToSend.SendDate == null) && (lstToSend.ExecutionDate < DateTime.UtcNow) && (lstToSend.StatusEnum == waitingSendingEnum))
@@ -438,9 +436,9 @@ namespace Talmerex.PACS.Data
         /// <returns>List of status counts per email marketing.</returns>
         public static List<EmailSentByCampaignStatusCount> GetStatusCount(this DbSet<EC_EmailSentByCampaign> emails)
         {
-            var waitingSending = 1;
-            var success = 3;
-            var failed = 2;
+            var waitingSending = (int)CampaignEmailStatus.WaitingSending;
+            var success = (int)CampaignEmailStatus.Success;
+            var failed = (int)CampaignEmailStatus.Failed;
             var lstEmailSentStatus = new List<EmailSentByCampaignStatusCount>();
 
             // Rows with no status, or still waiting to send, are excluded. A campaign appears only
