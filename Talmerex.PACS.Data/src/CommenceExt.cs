@@ -140,7 +140,7 @@ namespace Talmerex.PACS.Data
             return new DateTime(date.Year, date.Month, date.Day, res.Hour, res.Minute, res.Second, res.Millisecond);
         }
 
-        public static DateTime SetTime(this string dateFromCommence, DateTime? date)
+        public static DateTime SetTime(this string timeFromCommence, DateTime? date)
         {
             var dt = CommenceExt.CommenceMinDateTime;
 
@@ -149,7 +149,7 @@ namespace Talmerex.PACS.Data
                 dt = date.Value;
             }
 
-            return SetTime(dateFromCommence, dt);
+            return SetTime(timeFromCommence, dt);
         }
 
         /// <summary>
