@@ -40,7 +40,7 @@ namespace Talmerex.PACS.Data
         }
 
         /// <summary>
-        /// English gives month first, e.g. 03/04/2020 for 3 April; French and others give
+        /// English gives month first, e.g. 04/03/2020 for 3 April; French and others give
         /// 03/04/2020 for 3 April in day-first order.
         /// </summary>
         public static string GetDateByCulture(this DateTime date)
