@@ -11,8 +11,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Company GetByDisplayName(this DbSet<Company> companies, string displayName)
         {
-            var company = companies.Where(x => x.Name == displayName).FirstOrDefault();
-            return company;
+            return companies.Where(x => x.Name == displayName).FirstOrDefault();
         }
     }
 }

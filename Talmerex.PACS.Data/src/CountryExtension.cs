@@ -11,8 +11,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static List<Country> GetAll(this DbSet<Country> countries)
         {
-            var result = countries.Select(country => country).OrderBy(x => x.Name).ToList();
-            return result;
+            return countries.Select(country => country).OrderBy(x => x.Name).ToList();
         }
 
         /// <summary>
@@ -21,8 +20,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Country GetCountryByName(this DbSet<Country> countries, string name)
         {
-            var country = countries.Where(country => country.Name.Trim().ToLower() == name.Trim().ToLower()).FirstOrDefault();
-            return country;
+            return countries.Where(country => country.Name.Trim().ToLower() == name.Trim().ToLower()).FirstOrDefault();
         }
 
         /// <summary>
@@ -30,8 +28,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Country GetCountryByDomain(this DbSet<Country> countries, string domain)
         {
-            var country = countries.Where(country => country.Domain.ToLower() == domain.ToLower()).FirstOrDefault();
-            return country;
+            return countries.Where(country => country.Domain.ToLower() == domain.ToLower()).FirstOrDefault();
         }
 
         /// <summary>
@@ -40,8 +37,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Country GetCountryById(this DbSet<Country> countries, int countryId)
         {
-            var country = countries.Where(country => country.Id == countryId).AsNoTracking().FirstOrDefault();
-            return country;
+            return countries.Where(country => country.Id == countryId).AsNoTracking().FirstOrDefault();
         }
 
         /// <summary>
@@ -49,8 +45,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Country GetUndefinedCountry(this DbSet<Country> countries)
         {
-            var country = countries.Where(country => country.Id == -1).FirstOrDefault();
-            return country;
+            return countries.Where(country => country.Id == -1).FirstOrDefault();
         }
     }
 }

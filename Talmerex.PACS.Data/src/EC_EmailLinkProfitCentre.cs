@@ -56,8 +56,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public bool HasEmailMarketingType(EmailMarketingType typeToCheck)
         {
-            var typeOfEmails = SubscribedMarketingType;
-            return typeOfEmails.HasFlag(typeToCheck);
+            return SubscribedMarketingType.HasFlag(typeToCheck);
         }
     }
 }

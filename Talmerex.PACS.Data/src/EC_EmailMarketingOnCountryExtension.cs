@@ -16,8 +16,7 @@ namespace Talmerex.PACS.Data
         {
             // Equals here becomes an SQL equality in the query, so the filter runs on the
             // database.
-            var countriesOnEmail = countries.Where(es => es.EmailMarketingId.Equals(emailId)).ToList();
-            return countriesOnEmail;
+            return countries.Where(es => es.EmailMarketingId.Equals(emailId)).ToList();
         }
     }
 }

@@ -24,12 +24,10 @@ namespace Talmerex.PACS.Data
             var failedStatus = (int)CampaignEmailStatus.Failed;
 
             // Rows with no status are left out. The list is ordered newest execution first.
-            var emailSentDb = emailSent.Where(es =>
+            return emailSent.Where(es =>
                 es.EmailId.Equals(emailId) && es.StatusEnum != null &&
                 (es.StatusEnum.Value == successStatus || es.StatusEnum.Value == failedStatus)
                 ).OrderByDescending(x => x.ExecutionDate).ToList();
-
-            return emailSentDb;
         }
 
         /// <summary>
@@ -409,12 +407,10 @@ namespace Talmerex.PACS.Data
             var waitingSendingEnum = (int)CampaignEmailStatus.WaitingSending;
             // Picks rows still waiting, not yet sent, whose execution time has passed.
             // ExecutionDate is compared against UTC now, so it is treated as UTC.
-            var lstToSendDb = emailToSend.Where(lstToSend => (lstToSend.SendDate == null) && (lstToSend.ExecutionDate < DateTime.UtcNow) && (lstToSend.StatusEnum == waitingSendingEnum))
+            return emailToSend.Where(lstToSend => (lstToSend.SendDate == null) && (lstToSend.ExecutionDate < DateTime.UtcNow) && (lstToSend.StatusEnum == waitingSendingEnum))
                 .OrderBy(x => x.ExecutionDate)
                 .Take(takeItems)
                 .ToList();
-
-            return lstToSendDb;
         }
 
         /// <summary>

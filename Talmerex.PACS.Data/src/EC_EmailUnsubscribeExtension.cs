@@ -12,8 +12,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static EC_EmailUnsubscribe GetById(this DbSet<EC_EmailUnsubscribe> unsubscribeEmails, Guid id)
         {
-            EC_EmailUnsubscribe unsubscribeEmail = unsubscribeEmails.Where(ue => ue.Id == id).FirstOrDefault();
-            return unsubscribeEmail;
+            return unsubscribeEmails.Where(ue => ue.Id == id).FirstOrDefault();
         }
         /// <summary>
         /// Inserts or updates one unsubscribe record, then saves the whole context immediately.

@@ -19,9 +19,7 @@ namespace Talmerex.PACS.Data
         {
             // Messages come back in ascending delivery-delay order, so the earliest message is
             // first.
-            var workflowMessagesList = workflowMessages.Where(w => w.WorkflowId == workflowId).OrderBy(w => w.DeliverAfterStarting).ToList();
-
-            return workflowMessagesList;
+            return workflowMessages.Where(w => w.WorkflowId == workflowId).OrderBy(w => w.DeliverAfterStarting).ToList();
         }
 
         /// <summary>
@@ -29,10 +27,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static ELTF_EmailMessage GetById(this DbSet<ELTF_EmailMessage> workflowMessages, Guid id)
         {
-            var result = workflowMessages.Where(w => w.Id == id).FirstOrDefault();
-
-            return result;
-
+            return workflowMessages.Where(w => w.Id == id).FirstOrDefault();
         }
     }
 }

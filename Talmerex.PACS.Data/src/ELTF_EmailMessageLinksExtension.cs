@@ -11,10 +11,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static ELTF_EmailMessageLinks GetById(this DbSet<ELTF_EmailMessageLinks> emailingMessageLinks, int id)
         {
-            var result = emailingMessageLinks.Where(emailingMessageLink => emailingMessageLink.Id == id).FirstOrDefault();
-
-            return result;
-
+            return emailingMessageLinks.Where(emailingMessageLink => emailingMessageLink.Id == id).FirstOrDefault();
         }
     }
 }

@@ -31,8 +31,7 @@ namespace Talmerex.PACS.Data
         public static ELTF_EmailSentByWorkflow GetById(this DbSet<ELTF_EmailSentByWorkflow> sentByWorkflow, Guid id)
         {
             // Returns null when no row has this id.
-            ELTF_EmailSentByWorkflow result = sentByWorkflow.Where(sw => sw.Id == id).FirstOrDefault();
-            return result;
+            return sentByWorkflow.Where(sw => sw.Id == id).FirstOrDefault();
         }
 
         /// <summary>

@@ -18,9 +18,7 @@ namespace Talmerex.PACS.Data
         /// <returns>The countries of the workflow as a collection of <see cref="PACS.Data.ELTF_WorkflowCountry"/></returns>
         public static List<ELTF_WorkflowCountry> GetByWorkflowId(this DbSet<ELTF_WorkflowCountry> workflowCountries, Guid workflowId)
         {
-            var result = workflowCountries.Where(wc => wc.WorkflowId == workflowId).ToList();
-
-            return result;
+            return workflowCountries.Where(wc => wc.WorkflowId == workflowId).ToList();
         }
     }
 }

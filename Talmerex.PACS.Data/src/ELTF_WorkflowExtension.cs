@@ -13,11 +13,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static ELTF_Workflow GetById(this DbSet<ELTF_Workflow> workflows, Guid id)
         {
-
-            var result = workflows.Where(w => w.Id == id).FirstOrDefault();
-
-            return result;
-
+            return workflows.Where(w => w.Id == id).FirstOrDefault();
         }
         /// <summary>
         /// Pages over all workflows, both active and inactive. totalRecords counts the full set
