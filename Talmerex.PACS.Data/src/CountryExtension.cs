@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
+using Talmerex.PACS.Engine.DataManager;
 
 namespace Talmerex.PACS.Data
 {
@@ -45,7 +46,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static Country GetUndefinedCountry(this DbSet<Country> countries)
         {
-            return countries.Where(country => country.Id == -1).FirstOrDefault();
+            return countries.Where(country => country.Id == SyncTools.UndefineCountry).FirstOrDefault();
         }
     }
 }
