@@ -25,14 +25,13 @@ namespace Talmerex.PACS.Data
         public virtual EC_EmailMarketing EC_EmailMarketing { get; set; }
 
         /// <summary>
-        /// The first new instance is discarded at once; MemberwiseClone gives the working copy.
+        /// MemberwiseClone gives the working copy.
         /// </summary>
         public EC_EmailMarketingTemplate Clone()
         {
-            EC_EmailMarketingTemplate clonedEntity = new EC_EmailMarketingTemplate();
             // This shallow copy shares its strings and LanguageId, and keeps EmailMarketingId, so
             // the clone stays tied to the same campaign unless the caller changes it.
-            clonedEntity = (EC_EmailMarketingTemplate)MemberwiseClone();
+            EC_EmailMarketingTemplate clonedEntity = (EC_EmailMarketingTemplate)MemberwiseClone();
 
             // Clearing Id, the navigation link, the dates and IsReady makes the copy a new,
             // unapproved template that must be saved and readied again.

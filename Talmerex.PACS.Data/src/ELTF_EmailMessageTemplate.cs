@@ -27,9 +27,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public ELTF_EmailMessageTemplate Clone()
         {
-            // This instance is discarded and replaced on the next line.
-            var clone = new ELTF_EmailMessageTemplate();
-            clone = (ELTF_EmailMessageTemplate)this.MemberwiseClone();
+            var clone = (ELTF_EmailMessageTemplate)this.MemberwiseClone();
             clone.CreationDate = DateTime.MinValue;
             clone.Id = Guid.Empty;
             clone.IsReady = false;
