@@ -180,15 +180,15 @@ namespace Talmerex.PACS.Data
                 {
                     // Matching is by year and month only, so the day of the loop date does not
                     // affect the lookup.
-                    var daySuccessCount = emailSuccessCount.FirstOrDefault(X =>
+                    var monthSuccessCount = emailSuccessCount.FirstOrDefault(X =>
                         ((X.Date.Year.Equals(date.Year))
                         && ((X.Date.Month.Equals(date.Month)))
                         && X.ProfitCentre.Equals(proCentre, StringComparison.OrdinalIgnoreCase))
                         );
 
-                    if (daySuccessCount == null)
+                    if (monthSuccessCount == null)
                     {
-                        daySuccessCount = new
+                        monthSuccessCount = new
                         {
                             Date = new DateTime(date.Year, date.Month, date.Day),
                             SuccessCount = 0,
@@ -197,7 +197,7 @@ namespace Talmerex.PACS.Data
                     }
                     // The success count is passed as a double because the point's value type is
                     // double.
-                    IGraphDataPoint point = new GraphDataPoint<DateTime, double>(daySuccessCount.Date, daySuccessCount.SuccessCount, proCentre);
+                    IGraphDataPoint point = new GraphDataPoint<DateTime, double>(monthSuccessCount.Date, monthSuccessCount.SuccessCount, proCentre);
                     graphDataPoints.Add(point);
                 }
                 // AddMonths clamps to the month's last day. Starting on the 31st gives the 31st,
@@ -260,10 +260,10 @@ namespace Talmerex.PACS.Data
             // date. Days without rows still produce zero points.
             while (date < endDate)
             {
-                var _day = emailSentGrouped.FirstOrDefault(X => X.Key == date);
-                if (_day == null)
+                var day = emailSentGrouped.FirstOrDefault(X => X.Key == date);
+                if (day == null)
                 {
-                    _day = new
+                    day = new
                     {
                         Key = new DateTime(date.Year, date.Month, date.Day),
                         SuccessCount = 0,
@@ -273,17 +273,17 @@ namespace Talmerex.PACS.Data
                 }
                 // Each day adds exactly four points in this fixed order: success, failed, clicked,
                 // ratio.
-                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(_day.Key, _day.SuccessCount, success);
+                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(day.Key, day.SuccessCount, success);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.FailureCount, failed);
+                data = new GraphDataPoint<DateTime, double>(day.Key, day.FailureCount, failed);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.ClickedCount, clicked);
+                data = new GraphDataPoint<DateTime, double>(day.Key, day.ClickedCount, clicked);
                 graphDataPoints.Add(data);
 
-                ratio = GetRatioClicked(_day.SuccessCount, _day.ClickedCount);
-                data = new GraphDataPoint<DateTime, double>(_day.Key, ratio, ratioClicked);
+                ratio = GetRatioClicked(day.SuccessCount, day.ClickedCount);
+                data = new GraphDataPoint<DateTime, double>(day.Key, ratio, ratioClicked);
                 graphDataPoints.Add(data);
 
                 date = date.AddDays(1);
@@ -342,12 +342,12 @@ namespace Talmerex.PACS.Data
 
             while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
-                var _day = emailSentGrouped.FirstOrDefault(X =>
+                var month = emailSentGrouped.FirstOrDefault(X =>
                     (X.Key.Year.Equals(date.Year)) && ((X.Key.Month.Equals(date.Month)))
                     );
-                if (_day == null)
+                if (month == null)
                 {
-                    _day = new
+                    month = new
                     {
                         Key = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0),
                         SuccessCount = 0,
@@ -355,17 +355,17 @@ namespace Talmerex.PACS.Data
                         ClickedCount = 0
                     };
                 }
-                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(_day.Key, _day.SuccessCount, success);
+                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(month.Key, month.SuccessCount, success);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.FailureCount, failed);
+                data = new GraphDataPoint<DateTime, double>(month.Key, month.FailureCount, failed);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.ClickedCount, clicked);
+                data = new GraphDataPoint<DateTime, double>(month.Key, month.ClickedCount, clicked);
                 graphDataPoints.Add(data);
 
-                ratio = GetRatioClicked(_day.SuccessCount, _day.ClickedCount);
-                data = new GraphDataPoint<DateTime, double>(_day.Key, ratio, ratioClicked);
+                ratio = GetRatioClicked(month.SuccessCount, month.ClickedCount);
+                data = new GraphDataPoint<DateTime, double>(month.Key, ratio, ratioClicked);
                 graphDataPoints.Add(data);
 
                 date = date.AddMonths(1);
@@ -456,13 +456,13 @@ namespace Talmerex.PACS.Data
             EmailSentByCampaignStatusCount data = null;
             // Enumerating the query runs it against the database. Each group yields one status
             // count keyed by the email marketing id.
-            foreach (var _statusCount in statusCount)
+            foreach (var campaignStatusCount in statusCount)
             {
-                data = new EmailSentByCampaignStatusCount(_statusCount.Key)
+                data = new EmailSentByCampaignStatusCount(campaignStatusCount.Key)
                 {
-                    SuccessCount = _statusCount.SuccessCount,
-                    FailedCount = _statusCount.FailedCount,
-                    ClickedCount = _statusCount.ClickedCount
+                    SuccessCount = campaignStatusCount.SuccessCount,
+                    FailedCount = campaignStatusCount.FailedCount,
+                    ClickedCount = campaignStatusCount.ClickedCount
                 };
 
                 lstEmailSentStatus.Add(data);
