@@ -19,13 +19,13 @@ namespace Talmerex.PACS.Data
         public static List<ELTF_EmailSentByWorkflow> GetByEmailId(this DbSet<ELTF_EmailSentByWorkflow> sentByWorkflow,
             Guid emailId, int skip, int take, EmailSentByWorkflowSortBy sortBy, PACSSortOrderType orderType, out int totalRecords)
         {
-            IQueryable<ELTF_EmailSentByWorkflow> x = sentByWorkflow.Where(sw => sw.EC_EmailId == emailId);
+            IQueryable<ELTF_EmailSentByWorkflow> query = sentByWorkflow.Where(sw => sw.EC_EmailId == emailId);
             // The count is taken before Skip and Take are applied. For example, 45 rows with skip
             // 40 and take 10 give totalRecords 45 and 5 returned rows.
-            totalRecords = x.Count();
-            x = SortEmailSentByWorkflow(x, skip, take, sortBy, orderType);
+            totalRecords = query.Count();
+            query = SortEmailSentByWorkflow(query, skip, take, sortBy, orderType);
 
-            return x.ToList();
+            return query.ToList();
         }
 
         public static ELTF_EmailSentByWorkflow GetById(this DbSet<ELTF_EmailSentByWorkflow> sentByWorkflow, Guid id)
