@@ -40,7 +40,7 @@ namespace Talmerex.PACS.Data
         }
 
         /// <summary>
-        /// English gives month first, e.g. 03/04/2020 for 3 April; French and others give
+        /// English gives month first, e.g. 04/03/2020 for 3 April; French and others give
         /// 03/04/2020 for 3 April in day-first order.
         /// </summary>
         public static string GetDateByCulture(this DateTime date)
@@ -140,7 +140,7 @@ namespace Talmerex.PACS.Data
             return new DateTime(date.Year, date.Month, date.Day, res.Hour, res.Minute, res.Second, res.Millisecond);
         }
 
-        public static DateTime SetTime(this string dateFromCommence, DateTime? date)
+        public static DateTime SetTime(this string timeFromCommence, DateTime? date)
         {
             var dt = CommenceExt.CommenceMinDateTime;
 
@@ -149,7 +149,7 @@ namespace Talmerex.PACS.Data
                 dt = date.Value;
             }
 
-            return SetTime(dateFromCommence, dt);
+            return SetTime(timeFromCommence, dt);
         }
 
         /// <summary>

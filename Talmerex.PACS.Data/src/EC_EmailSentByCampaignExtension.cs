@@ -20,18 +20,14 @@ namespace Talmerex.PACS.Data
         /// <returns>List of emails sent for the similar Email Id.</returns>
         public static List<EC_EmailSentByCampaign> GetSentCampaignByEmailId(this DbSet<EC_EmailSentByCampaign> emailSent, Guid emailId)
         {
-            // Status codes as used throughout this class: 1 is waiting to send, 2 is failed, 3 is
-            // success.
-            var successStatus = 3;
-            var failedStatus = 2;
+            var successStatus = (int)CampaignEmailStatus.Success;
+            var failedStatus = (int)CampaignEmailStatus.Failed;
 
             // Rows with no status are left out. The list is ordered newest execution first.
-            var emailSentDb = emailSent.Where(es =>
+            return emailSent.Where(es =>
                 es.EmailId.Equals(emailId) && es.StatusEnum != null &&
                 (es.StatusEnum.Value == successStatus || es.StatusEnum.Value == failedStatus)
                 ).OrderByDescending(x => x.ExecutionDate).ToList();
-
-            return emailSentDb;
         }
 
         /// <summary>
@@ -63,7 +59,7 @@ namespace Talmerex.PACS.Data
             endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
-            var successStatusEnum = 3;
+            var successStatusEnum = (int)CampaignEmailStatus.Success;
 
             // Only successful rows created strictly between the start date and the widened end
             // date are grouped, by calendar day and profit centre display name.
@@ -143,7 +139,7 @@ namespace Talmerex.PACS.Data
             endDate = endDate.AddDays(1);
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
-            var successStatusEnum = 3;
+            var successStatusEnum = (int)CampaignEmailStatus.Success;
 
             // Groups by the first day of the creation month plus profit centre. For example, any
             // row created in a given March falls under March 1st at 00:00.
@@ -184,15 +180,15 @@ namespace Talmerex.PACS.Data
                 {
                     // Matching is by year and month only, so the day of the loop date does not
                     // affect the lookup.
-                    var daySuccessCount = emailSuccessCount.FirstOrDefault(X =>
+                    var monthSuccessCount = emailSuccessCount.FirstOrDefault(X =>
                         ((X.Date.Year.Equals(date.Year))
                         && ((X.Date.Month.Equals(date.Month)))
                         && X.ProfitCentre.Equals(proCentre, StringComparison.OrdinalIgnoreCase))
                         );
 
-                    if (daySuccessCount == null)
+                    if (monthSuccessCount == null)
                     {
-                        daySuccessCount = new
+                        monthSuccessCount = new
                         {
                             Date = new DateTime(date.Year, date.Month, date.Day),
                             SuccessCount = 0,
@@ -201,7 +197,7 @@ namespace Talmerex.PACS.Data
                     }
                     // The success count is passed as a double because the point's value type is
                     // double.
-                    IGraphDataPoint point = new GraphDataPoint<DateTime, double>(daySuccessCount.Date, daySuccessCount.SuccessCount, proCentre);
+                    IGraphDataPoint point = new GraphDataPoint<DateTime, double>(monthSuccessCount.Date, monthSuccessCount.SuccessCount, proCentre);
                     graphDataPoints.Add(point);
                 }
                 // AddMonths clamps to the month's last day. Starting on the 31st gives the 31st,
@@ -223,8 +219,8 @@ namespace Talmerex.PACS.Data
         {
             endDate = endDate.AddDays(1);
 
-            int successStatusEnum = 3;
-            int failedStatusEnum = 2;
+            int successStatusEnum = (int)CampaignEmailStatus.Success;
+            int failedStatusEnum = (int)CampaignEmailStatus.Failed;
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
 
@@ -264,10 +260,10 @@ namespace Talmerex.PACS.Data
             // date. Days without rows still produce zero points.
             while (date < endDate)
             {
-                var _day = emailSentGrouped.FirstOrDefault(X => X.Key == date);
-                if (_day == null)
+                var day = emailSentGrouped.FirstOrDefault(X => X.Key == date);
+                if (day == null)
                 {
-                    _day = new
+                    day = new
                     {
                         Key = new DateTime(date.Year, date.Month, date.Day),
                         SuccessCount = 0,
@@ -277,17 +273,17 @@ namespace Talmerex.PACS.Data
                 }
                 // Each day adds exactly four points in this fixed order: success, failed, clicked,
                 // ratio.
-                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(_day.Key, _day.SuccessCount, success);
+                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(day.Key, day.SuccessCount, success);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.FailureCount, failed);
+                data = new GraphDataPoint<DateTime, double>(day.Key, day.FailureCount, failed);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.ClickedCount, clicked);
+                data = new GraphDataPoint<DateTime, double>(day.Key, day.ClickedCount, clicked);
                 graphDataPoints.Add(data);
 
-                ratio = GetRatioClicked(_day.SuccessCount, _day.ClickedCount);
-                data = new GraphDataPoint<DateTime, double>(_day.Key, ratio, ratioClicked);
+                ratio = GetRatioClicked(day.SuccessCount, day.ClickedCount);
+                data = new GraphDataPoint<DateTime, double>(day.Key, ratio, ratioClicked);
                 graphDataPoints.Add(data);
 
                 date = date.AddDays(1);
@@ -308,8 +304,8 @@ namespace Talmerex.PACS.Data
 
             endDate = endDate.AddDays(1);
 
-            int successStatusEnum = 3;
-            int failedStatusEnum = 2;
+            int successStatusEnum = (int)CampaignEmailStatus.Success;
+            int failedStatusEnum = (int)CampaignEmailStatus.Failed;
 
             List<IGraphDataPoint> graphDataPoints = new List<IGraphDataPoint>();
 
@@ -346,12 +342,12 @@ namespace Talmerex.PACS.Data
 
             while (new DateTime(date.Year, date.Month, 1) < endDate)
             {
-                var _day = emailSentGrouped.FirstOrDefault(X =>
+                var month = emailSentGrouped.FirstOrDefault(X =>
                     (X.Key.Year.Equals(date.Year)) && ((X.Key.Month.Equals(date.Month)))
                     );
-                if (_day == null)
+                if (month == null)
                 {
-                    _day = new
+                    month = new
                     {
                         Key = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0),
                         SuccessCount = 0,
@@ -359,17 +355,17 @@ namespace Talmerex.PACS.Data
                         ClickedCount = 0
                     };
                 }
-                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(_day.Key, _day.SuccessCount, success);
+                IGraphDataPoint data = new GraphDataPoint<DateTime, double>(month.Key, month.SuccessCount, success);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.FailureCount, failed);
+                data = new GraphDataPoint<DateTime, double>(month.Key, month.FailureCount, failed);
                 graphDataPoints.Add(data);
 
-                data = new GraphDataPoint<DateTime, double>(_day.Key, _day.ClickedCount, clicked);
+                data = new GraphDataPoint<DateTime, double>(month.Key, month.ClickedCount, clicked);
                 graphDataPoints.Add(data);
 
-                ratio = GetRatioClicked(_day.SuccessCount, _day.ClickedCount);
-                data = new GraphDataPoint<DateTime, double>(_day.Key, ratio, ratioClicked);
+                ratio = GetRatioClicked(month.SuccessCount, month.ClickedCount);
+                data = new GraphDataPoint<DateTime, double>(month.Key, ratio, ratioClicked);
                 graphDataPoints.Add(data);
 
                 date = date.AddMonths(1);
@@ -408,15 +404,13 @@ namespace Talmerex.PACS.Data
         /// <returns>List of email sent by campaign to be sent.</returns>
         public static List<EC_EmailSentByCampaign> GetToSendEmail(this DbSet<EC_EmailSentByCampaign> emailToSend, int takeItems)
         {
-            var waitingSendingEnum = 1;
+            var waitingSendingEnum = (int)CampaignEmailStatus.WaitingSending;
             // Picks rows still waiting, not yet sent, whose execution time has passed.
             // ExecutionDate is compared against UTC now, so it is treated as UTC.
-            var lstToSendDb = emailToSend.Where(lstToSend => (lstToSend.SendDate == null) && (lstToSend.ExecutionDate < DateTime.UtcNow) && (lstToSend.StatusEnum == waitingSendingEnum))
+            return emailToSend.Where(lstToSend => (lstToSend.SendDate == null) && (lstToSend.ExecutionDate < DateTime.UtcNow) && (lstToSend.StatusEnum == waitingSendingEnum))
                 .OrderBy(x => x.ExecutionDate)
                 .Take(takeItems)
                 .ToList();
-
-            return lstToSendDb;
         }
 
         /// <summary>
@@ -438,9 +432,9 @@ namespace Talmerex.PACS.Data
         /// <returns>List of status counts per email marketing.</returns>
         public static List<EmailSentByCampaignStatusCount> GetStatusCount(this DbSet<EC_EmailSentByCampaign> emails)
         {
-            var waitingSending = 1;
-            var success = 3;
-            var failed = 2;
+            var waitingSending = (int)CampaignEmailStatus.WaitingSending;
+            var success = (int)CampaignEmailStatus.Success;
+            var failed = (int)CampaignEmailStatus.Failed;
             var lstEmailSentStatus = new List<EmailSentByCampaignStatusCount>();
 
             // Rows with no status, or still waiting to send, are excluded. A campaign appears only
@@ -462,13 +456,13 @@ namespace Talmerex.PACS.Data
             EmailSentByCampaignStatusCount data = null;
             // Enumerating the query runs it against the database. Each group yields one status
             // count keyed by the email marketing id.
-            foreach (var _statusCount in statusCount)
+            foreach (var campaignStatusCount in statusCount)
             {
-                data = new EmailSentByCampaignStatusCount(_statusCount.Key)
+                data = new EmailSentByCampaignStatusCount(campaignStatusCount.Key)
                 {
-                    SuccessCount = _statusCount.SuccessCount,
-                    FailedCount = _statusCount.FailedCount,
-                    ClickedCount = _statusCount.ClickedCount
+                    SuccessCount = campaignStatusCount.SuccessCount,
+                    FailedCount = campaignStatusCount.FailedCount,
+                    ClickedCount = campaignStatusCount.ClickedCount
                 };
 
                 lstEmailSentStatus.Add(data);
