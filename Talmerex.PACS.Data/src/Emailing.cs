@@ -127,7 +127,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public Emailing Clone()
         {
-            var clone = new Emailing
+            return new Emailing
             {
                 Name = this.Name,
                 Description = this.Description,
@@ -152,8 +152,6 @@ namespace Talmerex.PACS.Data
                 IsArchive = false,
                 Status = EmailingStatus.InActive
             };
-
-            return clone;
         }
         #endregion
     }

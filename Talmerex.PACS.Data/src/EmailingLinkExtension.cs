@@ -10,9 +10,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static EmailingLink GetById(this DbSet<EmailingLink> emailingLinks, int id)
         {
-            var result = emailingLinks.Where(emailingLink => emailingLink.Id == id).FirstOrDefault();
-
-            return result;
+            return emailingLinks.Where(emailingLink => emailingLink.Id == id).FirstOrDefault();
 
         }
     }

@@ -25,8 +25,7 @@ namespace Talmerex.PACS.Data
         /// </summary>
         public static GeoIPCountry GetNameByGeoIp(this DbSet<GeoIPCountry> GeoIPCountries, double netMask)
         {
-            var result = GeoIPCountries.Where(country => netMask >= country.StartNetMask && netMask <= country.EndNetMask).Single();
-            return result;
+            return GeoIPCountries.Where(country => netMask >= country.StartNetMask && netMask <= country.EndNetMask).Single();
         }
     }
 }

@@ -96,8 +96,7 @@ namespace Talmerex.PACS.Data
             // Rounds to two decimals before scaling, so the text holds a whole percent. For
             // example, 0.5 becomes "50%".
             var per = Math.Round(d, 2);
-            var obje = (per * 100).ToString() + "%";
-            return obje;
+            return (per * 100).ToString() + "%";
         }
 
         public static KeyLicenseInfoStatusCount GetKeyLicenceInfoCount(this DbSet<KeyLicenceInfo> keyLicenseInfoes)

@@ -500,8 +500,7 @@ namespace Talmerex.PACS.Data
 
             query = SortLeads(query, skip, take, sortBy, orderType);
 
-            var trendingControls = query.ToList();
-            return trendingControls;
+            return query.ToList();
         }
         public static IQueryable<Lead> SortLeads(this DbSet<Lead> lead, IQueryable<Lead> leads, int skip,
            int take, LeadSortBy sortBy, PACSSortOrderType orderBy)

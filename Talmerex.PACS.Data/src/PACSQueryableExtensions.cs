@@ -96,10 +96,9 @@ namespace Talmerex.PACS.Data
 
                     if (propertyType.IsEnum)
                     {
-                        Type type = propertyType;
                         // Enum values are parsed from their text, so either a member name or a
                         // numeric string is accepted; an unknown name throws.
-                        constantValue = Expression.Constant(Enum.Parse(type, filter.SearchValue.ToString()), type);
+                        constantValue = Expression.Constant(Enum.Parse(propertyType, filter.SearchValue.ToString()), propertyType);
                     }
                     else
                     {
