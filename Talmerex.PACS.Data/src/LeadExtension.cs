@@ -91,8 +91,6 @@ namespace Talmerex.PACS.Data
                     query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentreId == profitCentreId.Value);
                 }
             }
-            var category = new LeadType();
-            category.Category = LeadType.CategoryType.All;
 
             // Grouping runs in the database, keyed by the first day of each request month. The
             // three counts use the same hot and cold rule as GetLinkDataFrom, plus the other
