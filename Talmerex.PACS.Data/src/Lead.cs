@@ -365,19 +365,19 @@ namespace Talmerex.PACS.Data
             // note is a composite format string, so literal braces in it must be doubled or
             // string.Format throws.
             string text = string.Format(note, param);
-            string secundString = string.Empty;
+            string previousComment = string.Empty;
 
             // Keeps the previous comment before it is overwritten by the new one.
-            secundString = Comment;
+            previousComment = Comment;
 
             // Dated with the UTC day as month.day.year, for example "PS 03.07.2024 - called back".
             Comment = string.Format("PS {0} - {1}", DateTime.UtcNow.ToString("MM.dd.yyyy"), text);
 
             // An empty or whitespace-only previous comment is dropped, so no blank line is left
             // behind.
-            if (!string.IsNullOrWhiteSpace(secundString))
+            if (!string.IsNullOrWhiteSpace(previousComment))
             {
-                Comment += System.Environment.NewLine + secundString;
+                Comment += System.Environment.NewLine + previousComment;
             }
 
             this.ModificationDateTime = DateTime.UtcNow;
