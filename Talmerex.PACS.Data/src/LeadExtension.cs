@@ -80,7 +80,7 @@ namespace Talmerex.PACS.Data
             // Moves the end to midnight of the next day so the whole last day is included. For
             // example, 31 Mar 00:00 becomes 1 Apr 00:00, which is excluded.
             endDate = endDate.AddDays(1);
-            var myCollection = new List<IGraphDataPoint>();
+            var graphDataPoints = new List<IGraphDataPoint>();
             IQueryable<Lead> query = leads.Where(lead => lead.RequestDate >= startDate && lead.RequestDate < endDate && lead.LeadTypeId.HasValue && lead.IsDeleted == false);
 
             if (productFamilyId.HasValue && productFamilyId.Value > 0)
@@ -138,18 +138,18 @@ namespace Talmerex.PACS.Data
                 // Each month adds exactly three points, always in the order hot, cold, other, and
                 // each is tagged with its series key.
                 IGraphDataPoint newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.LeadsChaudsCount, leadsChaudsDataKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
                 newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.LeadsFroidsCount, leadsFroidsDataKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
                 newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.OtherCount, leadOtherKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
 
                 date = date.AddMonths(1);
             }
-            return myCollection;
+            return graphDataPoints;
         }
 
         public static LeadsChaudsMonitoringModel GetStatisticLeadChauds(this DbSet<Lead> leads, List<ProductFamily> productFamilies, List<ProfitCentre> profitCentres, int? productFamilyId, int? profitCentreId, DateTime startDate, DateTime endDate)
@@ -168,7 +168,7 @@ namespace Talmerex.PACS.Data
             MonitoringGraph graph = new MonitoringGraph();
             List<LeadsChaudsMonitoringInfo> leadsChaudsMonitoringInfoList = new List<LeadsChaudsMonitoringInfo>();
             List<IGraphDataPoint> dataPoints = new List<IGraphDataPoint>();
-            List<ProfitCentre> pc = new List<ProfitCentre>();
+            List<ProfitCentre> familyProfitCentres = new List<ProfitCentre>();
 
             // A single query covers both periods and keeps only hot leads whose lead type has a
             // profit centre, which the breakdown reads. Each month group is split into the two
@@ -179,7 +179,7 @@ namespace Talmerex.PACS.Data
                 query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentre.ProductFamilyId == productFamilyId.Value);
                 // The profit-centre list is filled only when a product family is chosen. It drives
                 // the per-centre breakdown.
-                pc = profitCentres.FindAll(x => x.ProductFamilyId == productFamilyId.Value);
+                familyProfitCentres = profitCentres.FindAll(x => x.ProductFamilyId == productFamilyId.Value);
                 if (profitCentreId.HasValue && profitCentreId.Value > 0)
                 {
                     query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentreId == profitCentreId.Value);
@@ -237,21 +237,21 @@ namespace Talmerex.PACS.Data
                 }
                 else if (productFamilyId.HasValue && productFamilyId.Value > 0)
                 {
-                    foreach (var PC in pc)
+                    foreach (var profitCentre in familyProfitCentres)
                     {
                         if (item == null)
                         {
                             count = 0;
-                            newDataPoint = new GraphDataPoint<DateTime, double>(new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), count, PC.DisplayName);
+                            newDataPoint = new GraphDataPoint<DateTime, double>(new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), count, profitCentre.DisplayName);
                             dataPoints.Add(newDataPoint);
                         }
                         else
                         {
-                            count = item.LeadsChaudsLast1Year.Where(x => x.LeadType.ProfitCentre.Id == PC.Id).Count();
-                            newDataPoint = new GraphDataPoint<DateTime, double>(item.Date, count, PC.DisplayName);
+                            count = item.LeadsChaudsLast1Year.Where(x => x.LeadType.ProfitCentre.Id == profitCentre.Id).Count();
+                            newDataPoint = new GraphDataPoint<DateTime, double>(item.Date, count, profitCentre.DisplayName);
                             dataPoints.Add(newDataPoint);
                         }
-                        LeadsChaudsMonitoringInfo monitoringInfopc = AddToLeadChaudsMonitoringInfo(PC, count, leadsChaudsMonitoringInfoList);
+                        LeadsChaudsMonitoringInfo monitoringInfopc = AddToLeadChaudsMonitoringInfo(profitCentre, count, leadsChaudsMonitoringInfoList);
                         monitoringInfopc.Last1year += count;
                     }
                 }
@@ -279,14 +279,14 @@ namespace Talmerex.PACS.Data
                 }
                 else if (productFamilyId.HasValue && productFamilyId.Value > 0)
                 {
-                    foreach (var PC in pc)
+                    foreach (var profitCentre in familyProfitCentres)
                     {
                         count = 0;
                         if (item != null)
                         {
-                            count = item.LeadsChaudsLast2ndYear.Where(x => x.LeadType.ProfitCentre.Id == PC.Id).Count();
+                            count = item.LeadsChaudsLast2ndYear.Where(x => x.LeadType.ProfitCentre.Id == profitCentre.Id).Count();
                         }
-                        LeadsChaudsMonitoringInfo last2ndyearpc = AddToLeadChaudsMonitoringInfo(PC, count, leadsChaudsMonitoringInfoList);
+                        LeadsChaudsMonitoringInfo last2ndyearpc = AddToLeadChaudsMonitoringInfo(profitCentre, count, leadsChaudsMonitoringInfoList);
                         last2ndyearpc.Last2ndYear += count;
                     }
                 }
