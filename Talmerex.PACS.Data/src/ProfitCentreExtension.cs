@@ -13,9 +13,9 @@ namespace Talmerex.PACS.Data
         /// <summary>
         /// Returns null when no name matches, and an arbitrary match when names repeat.
         /// </summary>
-        public static ProfitCentre GetByDisplayName(this DbSet<ProfitCentre> products, string displayName)
+        public static ProfitCentre GetByDisplayName(this DbSet<ProfitCentre> profitCentres, string displayName)
         {
-            return products.Where(product => product.DisplayName == displayName).FirstOrDefault();
+            return profitCentres.Where(profitCentre => profitCentre.DisplayName == displayName).FirstOrDefault();
         }
 
         public static List<ProfitCentre> GetAll(this DbSet<ProfitCentre> profitCentres)
@@ -34,9 +34,9 @@ namespace Talmerex.PACS.Data
         /// <summary>
         /// Runs one query and loads every matching row.
         /// </summary>
-        public static List<ProfitCentre> GetByProductFamilyId(this DbSet<ProfitCentre> productCentres, int productFamilyId)
+        public static List<ProfitCentre> GetByProductFamilyId(this DbSet<ProfitCentre> profitCentres, int productFamilyId)
         {
-            return productCentres.Where(prodCent => prodCent.ProductFamilyId == productFamilyId).ToList();
+            return profitCentres.Where(profitCentre => profitCentre.ProductFamilyId == productFamilyId).ToList();
         }
     }
 }
