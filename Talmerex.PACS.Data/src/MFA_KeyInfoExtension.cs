@@ -11,16 +11,16 @@ namespace Talmerex.PACS.Data
     /// </summary>
     public static class MFA_KeyInfoExtension
     {
-        public static MFA_KeyInfo GetById(this DbSet<MFA_KeyInfo> MFAKeyInfoes, System.Guid id)
+        public static MFA_KeyInfo GetById(this DbSet<MFA_KeyInfo> mfaKeyInfoes, System.Guid id)
         {
-            return MFAKeyInfoes.Where(em => em.Id.Equals(id)).FirstOrDefault();
+            return mfaKeyInfoes.Where(keyInfo => keyInfo.Id.Equals(id)).FirstOrDefault();
         }
 
-        public static MFA_KeyInfo GetByMFAKey(this DbSet<MFA_KeyInfo> MFAKeyInfoes, string mfaKey)
+        public static MFA_KeyInfo GetByMFAKey(this DbSet<MFA_KeyInfo> mfaKeyInfoes, string mfaKey)
         {
             // Equals is translated into SQL, so case matching follows the database collation;
             // duplicates return an arbitrary one.
-            return MFAKeyInfoes.Where(em => em.VGMFAKey.Equals(mfaKey)).FirstOrDefault();
+            return mfaKeyInfoes.Where(keyInfo => keyInfo.VGMFAKey.Equals(mfaKey)).FirstOrDefault();
         }
 
         public static List<MFA_KeyInfo> GetAll(this DbSet<MFA_KeyInfo> mfaKeyInfoes,
