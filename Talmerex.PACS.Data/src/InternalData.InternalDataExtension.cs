@@ -13,7 +13,7 @@ namespace Talmerex.PACS.Data
     {
         public static InternalData GetById(this System.Data.Entity.DbSet<InternalData> internalDatas, string internalDataId)
         {
-            return internalDatas.Where(id => id.Id == internalDataId).FirstOrDefault();
+            return internalDatas.Where(internalData => internalData.Id == internalDataId).FirstOrDefault();
         }
 
         /// <summary>
