@@ -106,8 +106,8 @@ namespace Talmerex.PACS.Data
             // total is appended later.
             var currentYearInfo = $"{DateTime.Now.AddMonths(-12).Month}/{DateTime.Now.AddMonths(-12).Year}-{DateTime.Now.Month}/{DateTime.Now.Year}";
 
-            int pacsLicenseType = (int)Models.PACSLicenseType.Internal;
-            int keyLicenseStatus = (int)Models.KeyLicenseStatus.Installed;
+            int internalLicenseType = (int)Models.PACSLicenseType.Internal;
+            int installedStatus = (int)Models.KeyLicenseStatus.Installed;
             var yearAgo = DateTime.Now.AddMonths(-12);
 
             // Counts only non-deleted, active, non-internal requests with status Installed from
@@ -116,8 +116,8 @@ namespace Talmerex.PACS.Data
                 keyLicenseInfo =>
                     keyLicenseInfo.IsDeleted == false &&
                     keyLicenseInfo.IsActive &&
-                    keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
-                    keyLicenseInfo.StatusEnum == keyLicenseStatus &&
+                    keyLicenseInfo.PACSLicenseTypeEnum.Value != internalLicenseType &&
+                    keyLicenseInfo.StatusEnum == installedStatus &&
                     keyLicenseInfo.RequestDate > yearAgo)
                 .OrderByDescending(keyLicenseInfo => keyLicenseInfo.RequestDate)
                 .GroupBy(i => i.RequestDate.Year + " / " + i.RequestDate.Month)
@@ -138,8 +138,8 @@ namespace Talmerex.PACS.Data
                 keyLicenseInfo =>
                     keyLicenseInfo.IsDeleted == false &&
                     keyLicenseInfo.IsActive &&
-                    keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
-                    keyLicenseInfo.StatusEnum == keyLicenseStatus &&
+                    keyLicenseInfo.PACSLicenseTypeEnum.Value != internalLicenseType &&
+                    keyLicenseInfo.StatusEnum == installedStatus &&
                     keyLicenseInfo.RequestDate > lastSecondYear)
                 .OrderByDescending(keyLicenseInfo => keyLicenseInfo.RequestDate);
 
