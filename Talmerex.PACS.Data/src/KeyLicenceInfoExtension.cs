@@ -283,19 +283,19 @@ namespace Talmerex.PACS.Data
             {
                 // Matches on year and month only, because the database keys are always the first
                 // of the month but the loop date carries startDate's day.
-                var td = groupedKeyLicenseInfo.FirstOrDefault(X => (X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month)));
-                if (td == null)
+                var monthCounts = groupedKeyLicenseInfo.FirstOrDefault(X => (X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month)));
+                if (monthCounts == null)
                 {
-                    td = new { Date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), KeyInstalledCount = 0, KeyPendingCount = 0, KeyApprovedDownloadedCount = 0, KeyRevokedRejectedCount = 0 };
+                    monthCounts = new { Date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), KeyInstalledCount = 0, KeyPendingCount = 0, KeyApprovedDownloadedCount = 0, KeyRevokedRejectedCount = 0 };
                 }
 
-                IGraphDataPoint graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyInstalledCount, installedDataSet);
+                IGraphDataPoint graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyInstalledCount, installedDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyPendingCount, pendingDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyPendingCount, pendingDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyApprovedDownloadedCount, approvedDownloadedDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyApprovedDownloadedCount, approvedDownloadedDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyRevokedRejectedCount, revokedRejectedDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyRevokedRejectedCount, revokedRejectedDataSet);
                 graphDataPoints.Add(graphDataPoint);
                 date = date.AddMonths(1);
             }
