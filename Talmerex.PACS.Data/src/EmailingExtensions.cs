@@ -144,10 +144,8 @@ namespace Talmerex.PACS.Data
             endDate = endDate.AddDays(1);
             var ret = new List<IGraphDataPoint>();
 
-            // GetHashCode on an enum returns its underlying integer, matching the stored
-            // StatusEnum.
-            int executedStatus = EmailingStatus.Executed.GetHashCode(),
-                lockedStatus = EmailingStatus.Locked.GetHashCode();
+            int executedStatus = (int)EmailingStatus.Executed,
+                lockedStatus = (int)EmailingStatus.Locked;
 
             // profitCentreId.Value throws when the argument is null; only executed or locked
             // emailings are counted.
