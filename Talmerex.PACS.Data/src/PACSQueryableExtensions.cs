@@ -125,7 +125,7 @@ namespace Talmerex.PACS.Data
                         case SearchFilterType.contains:
                             // The search text is split on the pipe character and on char 1; for
                             // example "ab|cd" becomes two terms, which are joined with OR.
-                            string[] strValues = (filter.SearchValue?.ToString() ?? string.Empty).Split(new char[] { (char)124, (char)1 });
+                            string[] strValues = (filter.SearchValue?.ToString() ?? string.Empty).Split(new char[] { '|', (char)1 });
                             Expression methodCall = null;
                             if (strValues.Length == 1)
                             {
