@@ -491,7 +491,7 @@ namespace Talmerex.PACS.Data
 
             // No IsDeleted filter is applied here. totalRecords is counted before paging, so it is
             // the full table size.
-            IQueryable<Lead> query = leads.AsQueryable().Select(tc => tc);
+            IQueryable<Lead> query = leads.AsQueryable().Select(lead => lead);
 
 
             totalRecords = query.Count();

@@ -28,7 +28,7 @@ namespace Talmerex.PACS.Data
         {
 
             IQueryable<MFA_KeyInfo>  result = mfaKeyInfoes.Select
-                (sf => sf
+                (keyInfo => keyInfo
                     );
             // Counted before sorting and paging so it reflects all rows.
             totalRecords = result.Count();
