@@ -429,7 +429,7 @@ namespace Talmerex.PACS.Data
 
             var groupingList = data.ToList();
             groupingList = groupingList.OrderBy(x => x.Year).ThenBy(x => x.Month).ToList();
-            int KeyData = 0;
+            int monthLeadCount = 0;
             // Adds one entry per month from dataFrom until the next step passes tomorrow. That is
             // usually 13 entries, the current month included. Keys never repeat because the month
             // always advances, so Add does not throw on a duplicate.
@@ -438,14 +438,14 @@ namespace Talmerex.PACS.Data
                
                 try
                 {
-                    KeyData = 0;
+                    monthLeadCount = 0;
                     var item = groupingList.Find(x => x.Key == dataFrom.Year + " / " + dataFrom.Month);
 
                     if (item != null)
                     {
-                        KeyData = item.LeadCount;
+                        monthLeadCount = item.LeadCount;
                     }
-                    leadStatusCount.LeadData.Add(dataFrom.Year + " / " + dataFrom.Month, KeyData);
+                    leadStatusCount.LeadData.Add(dataFrom.Year + " / " + dataFrom.Month, monthLeadCount);
                     dataFrom = dataFrom.AddMonths(1);
                     if (dataFrom > DateTime.Now.AddDays(1))
                     {
