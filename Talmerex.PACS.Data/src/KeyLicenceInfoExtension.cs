@@ -96,8 +96,7 @@ namespace Talmerex.PACS.Data
             // Rounds to two decimals before scaling, so the text holds a whole percent. For
             // example, 0.5 becomes "50%".
             var per = Math.Round(d, 2);
-            var obje = (per * 100).ToString() + "%";
-            return obje;
+            return (per * 100).ToString() + "%";
         }
 
         public static KeyLicenseInfoStatusCount GetKeyLicenceInfoCount(this DbSet<KeyLicenceInfo> keyLicenseInfoes)
@@ -107,8 +106,8 @@ namespace Talmerex.PACS.Data
             // total is appended later.
             var currentYearInfo = $"{DateTime.Now.AddMonths(-12).Month}/{DateTime.Now.AddMonths(-12).Year}-{DateTime.Now.Month}/{DateTime.Now.Year}";
 
-            int pacsLicenseType = (int)Models.PACSLicenseType.Internal;
-            int keyLicenseStatus = (int)Models.KeyLicenseStatus.Installed;
+            int internalLicenseType = (int)Models.PACSLicenseType.Internal;
+            int installedStatus = (int)Models.KeyLicenseStatus.Installed;
             var yearAgo = DateTime.Now.AddMonths(-12);
 
             // Counts only non-deleted, active, non-internal requests with status Installed from
@@ -117,8 +116,8 @@ namespace Talmerex.PACS.Data
                 keyLicenseInfo =>
                     keyLicenseInfo.IsDeleted == false &&
                     keyLicenseInfo.IsActive &&
-                    keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
-                    keyLicenseInfo.StatusEnum == keyLicenseStatus &&
+                    keyLicenseInfo.PACSLicenseTypeEnum.Value != internalLicenseType &&
+                    keyLicenseInfo.StatusEnum == installedStatus &&
                     keyLicenseInfo.RequestDate > yearAgo)
                 .OrderByDescending(keyLicenseInfo => keyLicenseInfo.RequestDate)
                 .GroupBy(i => i.RequestDate.Year + " / " + i.RequestDate.Month)
@@ -139,8 +138,8 @@ namespace Talmerex.PACS.Data
                 keyLicenseInfo =>
                     keyLicenseInfo.IsDeleted == false &&
                     keyLicenseInfo.IsActive &&
-                    keyLicenseInfo.PACSLicenseTypeEnum.Value != pacsLicenseType &&
-                    keyLicenseInfo.StatusEnum == keyLicenseStatus &&
+                    keyLicenseInfo.PACSLicenseTypeEnum.Value != internalLicenseType &&
+                    keyLicenseInfo.StatusEnum == installedStatus &&
                     keyLicenseInfo.RequestDate > lastSecondYear)
                 .OrderByDescending(keyLicenseInfo => keyLicenseInfo.RequestDate);
 
@@ -284,19 +283,19 @@ namespace Talmerex.PACS.Data
             {
                 // Matches on year and month only, because the database keys are always the first
                 // of the month but the loop date carries startDate's day.
-                var td = groupedKeyLicenseInfo.FirstOrDefault(X => (X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month)));
-                if (td == null)
+                var monthCounts = groupedKeyLicenseInfo.FirstOrDefault(X => (X.Date.Year.Equals(date.Year) && X.Date.Month.Equals(date.Month)));
+                if (monthCounts == null)
                 {
-                    td = new { Date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), KeyInstalledCount = 0, KeyPendingCount = 0, KeyApprovedDownloadedCount = 0, KeyRevokedRejectedCount = 0 };
+                    monthCounts = new { Date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), KeyInstalledCount = 0, KeyPendingCount = 0, KeyApprovedDownloadedCount = 0, KeyRevokedRejectedCount = 0 };
                 }
 
-                IGraphDataPoint graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyInstalledCount, installedDataSet);
+                IGraphDataPoint graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyInstalledCount, installedDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyPendingCount, pendingDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyPendingCount, pendingDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyApprovedDownloadedCount, approvedDownloadedDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyApprovedDownloadedCount, approvedDownloadedDataSet);
                 graphDataPoints.Add(graphDataPoint);
-                graphDataPoint = new GraphDataPoint<DateTime, double>(td.Date, td.KeyRevokedRejectedCount, revokedRejectedDataSet);
+                graphDataPoint = new GraphDataPoint<DateTime, double>(monthCounts.Date, monthCounts.KeyRevokedRejectedCount, revokedRejectedDataSet);
                 graphDataPoints.Add(graphDataPoint);
                 date = date.AddMonths(1);
             }

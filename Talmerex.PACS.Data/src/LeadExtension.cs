@@ -80,7 +80,7 @@ namespace Talmerex.PACS.Data
             // Moves the end to midnight of the next day so the whole last day is included. For
             // example, 31 Mar 00:00 becomes 1 Apr 00:00, which is excluded.
             endDate = endDate.AddDays(1);
-            var myCollection = new List<IGraphDataPoint>();
+            var graphDataPoints = new List<IGraphDataPoint>();
             IQueryable<Lead> query = leads.Where(lead => lead.RequestDate >= startDate && lead.RequestDate < endDate && lead.LeadTypeId.HasValue && lead.IsDeleted == false);
 
             if (productFamilyId.HasValue && productFamilyId.Value > 0)
@@ -91,8 +91,6 @@ namespace Talmerex.PACS.Data
                     query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentreId == profitCentreId.Value);
                 }
             }
-            var category = new LeadType();
-            category.Category = LeadType.CategoryType.All;
 
             // Grouping runs in the database, keyed by the first day of each request month. The
             // three counts use the same hot and cold rule as GetLinkDataFrom, plus the other
@@ -140,18 +138,18 @@ namespace Talmerex.PACS.Data
                 // Each month adds exactly three points, always in the order hot, cold, other, and
                 // each is tagged with its series key.
                 IGraphDataPoint newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.LeadsChaudsCount, leadsChaudsDataKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
                 newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.LeadsFroidsCount, leadsFroidsDataKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
                 newDataPoint = new GraphDataPoint<DateTime, double>(data.Date, data.OtherCount, leadOtherKey);
-                myCollection.Add(newDataPoint);
+                graphDataPoints.Add(newDataPoint);
 
 
                 date = date.AddMonths(1);
             }
-            return myCollection;
+            return graphDataPoints;
         }
 
         public static LeadsChaudsMonitoringModel GetStatisticLeadChauds(this DbSet<Lead> leads, List<ProductFamily> productFamilies, List<ProfitCentre> profitCentres, int? productFamilyId, int? profitCentreId, DateTime startDate, DateTime endDate)
@@ -170,7 +168,7 @@ namespace Talmerex.PACS.Data
             MonitoringGraph graph = new MonitoringGraph();
             List<LeadsChaudsMonitoringInfo> leadsChaudsMonitoringInfoList = new List<LeadsChaudsMonitoringInfo>();
             List<IGraphDataPoint> dataPoints = new List<IGraphDataPoint>();
-            List<ProfitCentre> pc = new List<ProfitCentre>();
+            List<ProfitCentre> familyProfitCentres = new List<ProfitCentre>();
 
             // A single query covers both periods and keeps only hot leads whose lead type has a
             // profit centre, which the breakdown reads. Each month group is split into the two
@@ -181,7 +179,7 @@ namespace Talmerex.PACS.Data
                 query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentre.ProductFamilyId == productFamilyId.Value);
                 // The profit-centre list is filled only when a product family is chosen. It drives
                 // the per-centre breakdown.
-                pc = profitCentres.FindAll(x => x.ProductFamilyId == productFamilyId.Value);
+                familyProfitCentres = profitCentres.FindAll(x => x.ProductFamilyId == productFamilyId.Value);
                 if (profitCentreId.HasValue && profitCentreId.Value > 0)
                 {
                     query = query.Where(x => x.LeadTypeId.HasValue && x.LeadType.ProfitCentreId.HasValue && x.LeadType.ProfitCentreId == profitCentreId.Value);
@@ -239,21 +237,21 @@ namespace Talmerex.PACS.Data
                 }
                 else if (productFamilyId.HasValue && productFamilyId.Value > 0)
                 {
-                    foreach (var PC in pc)
+                    foreach (var profitCentre in familyProfitCentres)
                     {
                         if (item == null)
                         {
                             count = 0;
-                            newDataPoint = new GraphDataPoint<DateTime, double>(new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), count, PC.DisplayName);
+                            newDataPoint = new GraphDataPoint<DateTime, double>(new DateTime(date.Year, date.Month, date.Day, 0, 0, 0), count, profitCentre.DisplayName);
                             dataPoints.Add(newDataPoint);
                         }
                         else
                         {
-                            count = item.LeadsChaudsLast1Year.Where(x => x.LeadType.ProfitCentre.Id == PC.Id).Count();
-                            newDataPoint = new GraphDataPoint<DateTime, double>(item.Date, count, PC.DisplayName);
+                            count = item.LeadsChaudsLast1Year.Where(x => x.LeadType.ProfitCentre.Id == profitCentre.Id).Count();
+                            newDataPoint = new GraphDataPoint<DateTime, double>(item.Date, count, profitCentre.DisplayName);
                             dataPoints.Add(newDataPoint);
                         }
-                        LeadsChaudsMonitoringInfo monitoringInfopc = AddToLeadChaudsMonitoringInfo(PC, count, leadsChaudsMonitoringInfoList);
+                        LeadsChaudsMonitoringInfo monitoringInfopc = AddToLeadChaudsMonitoringInfo(profitCentre, count, leadsChaudsMonitoringInfoList);
                         monitoringInfopc.Last1year += count;
                     }
                 }
@@ -281,14 +279,14 @@ namespace Talmerex.PACS.Data
                 }
                 else if (productFamilyId.HasValue && productFamilyId.Value > 0)
                 {
-                    foreach (var PC in pc)
+                    foreach (var profitCentre in familyProfitCentres)
                     {
                         count = 0;
                         if (item != null)
                         {
-                            count = item.LeadsChaudsLast2ndYear.Where(x => x.LeadType.ProfitCentre.Id == PC.Id).Count();
+                            count = item.LeadsChaudsLast2ndYear.Where(x => x.LeadType.ProfitCentre.Id == profitCentre.Id).Count();
                         }
-                        LeadsChaudsMonitoringInfo last2ndyearpc = AddToLeadChaudsMonitoringInfo(PC, count, leadsChaudsMonitoringInfoList);
+                        LeadsChaudsMonitoringInfo last2ndyearpc = AddToLeadChaudsMonitoringInfo(profitCentre, count, leadsChaudsMonitoringInfoList);
                         last2ndyearpc.Last2ndYear += count;
                     }
                 }
@@ -431,7 +429,7 @@ namespace Talmerex.PACS.Data
 
             var groupingList = data.ToList();
             groupingList = groupingList.OrderBy(x => x.Year).ThenBy(x => x.Month).ToList();
-            int KeyData = 0;
+            int monthLeadCount = 0;
             // Adds one entry per month from dataFrom until the next step passes tomorrow. That is
             // usually 13 entries, the current month included. Keys never repeat because the month
             // always advances, so Add does not throw on a duplicate.
@@ -440,14 +438,14 @@ namespace Talmerex.PACS.Data
                
                 try
                 {
-                    KeyData = 0;
+                    monthLeadCount = 0;
                     var item = groupingList.Find(x => x.Key == dataFrom.Year + " / " + dataFrom.Month);
 
                     if (item != null)
                     {
-                        KeyData = item.LeadCount;
+                        monthLeadCount = item.LeadCount;
                     }
-                    leadStatusCount.LeadData.Add(dataFrom.Year + " / " + dataFrom.Month, KeyData);
+                    leadStatusCount.LeadData.Add(dataFrom.Year + " / " + dataFrom.Month, monthLeadCount);
                     dataFrom = dataFrom.AddMonths(1);
                     if (dataFrom > DateTime.Now.AddDays(1))
                     {
@@ -493,15 +491,14 @@ namespace Talmerex.PACS.Data
 
             // No IsDeleted filter is applied here. totalRecords is counted before paging, so it is
             // the full table size.
-            IQueryable<Lead> query = leads.AsQueryable().Select(tc => tc);
+            IQueryable<Lead> query = leads.AsQueryable().Select(lead => lead);
 
 
             totalRecords = query.Count();
 
             query = SortLeads(query, skip, take, sortBy, orderType);
 
-            var trendingControls = query.ToList();
-            return trendingControls;
+            return query.ToList();
         }
         public static IQueryable<Lead> SortLeads(this DbSet<Lead> lead, IQueryable<Lead> leads, int skip,
            int take, LeadSortBy sortBy, PACSSortOrderType orderBy)
